@@ -1,0 +1,14 @@
+using OpenTK;
+using OpenTK.Graphics;
+
+
+namespace VVVV.Lib.ResourceManagement
+{
+	/// <summary>
+	/// Anything that owns a graphics context that resources can be created in.
+	/// </summary>
+	public interface IContext
+	{
+		IGraphicsContext GraphicsContext { get; }
+	}
+}
