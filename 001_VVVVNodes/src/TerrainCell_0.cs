@@ -6,6 +6,7 @@ using VVVV.Lib;
 using VVVV.Lib.Graphics;
 using VVVV.Lib.Graphics.CrossGraphics;
 using VVVV.Lib.Math;
+using Colors = VVVV.Lib.Graphics.CrossGraphics.Colors;
 
 namespace VVVV.Nodes
 {

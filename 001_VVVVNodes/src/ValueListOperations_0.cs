@@ -38,8 +38,8 @@ namespace VVVV.Nodes
 
 				MathNodeContainer.Frac(
 				                       T_Decimal_Clamped,
-				                       ref _T_Int_Int,
-				                       ref _T_Decimal_Int);
+				                       out _T_Int_Int,
+				                       out _T_Decimal_Int);
 
 				// _T_Int_Int = 3, _T_Decimal_Int = 0.2
 

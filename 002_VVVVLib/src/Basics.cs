@@ -113,13 +113,13 @@ namespace VVVV.Lib
         }
 
         [NodeAttribute]
-        public static U Apply1in1out<T, U>(T input, Func<T, U> f)
+        public static U Apply1in1out<T, U>(this T input, Func<T, U> f)
         {
             return f(input);
         }
 
         [NodeAttribute]
-        public static T Apply0in1out<T>(Func<T> f)
+        public static T Apply0in1out<T>(this Func<T> f)
         {
             return f();
         }
@@ -164,7 +164,7 @@ namespace VVVV.Lib
 
         [NodeAttribute]
         public static void Split2<T1, T2>(
-            Tuple<T1, T2> t,
+            this Tuple<T1, T2> t,
             out T1 item1,
             out T2 item2)
         {

@@ -104,13 +104,13 @@ namespace VVVV.Lib
         public static T[] Resize<T>(T[] array, int size, Func<T> elementFactory)
         {
             // A negative size is treated as 0.
-            size = Math.Max(size, 0);
+            size = System.Math.Max(size, 0);
             // When the length already matches, the same instance is returned: nothing is copied or
             // disposed, and the factory is not called.
             if (array.Length != size)
             {
                 var newArray = new T[size];
-                var numItemsToKeep = Math.Min(array.Length, newArray.Length);
+                var numItemsToKeep = System.Math.Min(array.Length, newArray.Length);
                 for (int i = 0; i < numItemsToKeep; i++)
                 {
                     newArray[i] = array[i];
@@ -146,10 +146,10 @@ namespace VVVV.Lib
         public static List<T> ResizeList<T>(List<T> list, int size, Func<T> elementFactory)
         {
             // Unlike Resize, this changes the list in place and returns the same instance.
-            size = Math.Max(size, 0);
+            size = System.Math.Max(size, 0);
             if (list.Count != size)
             {
-                var numItemsToKeep = Math.Min(list.Count, size);
+                var numItemsToKeep = System.Math.Min(list.Count, size);
                 // Dropped items are disposed before RemoveRange, while they can still be reached
                 // by index.
                 for (int i = numItemsToKeep; i < list.Count; i++)

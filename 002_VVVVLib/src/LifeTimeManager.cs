@@ -4,12 +4,6 @@ using VVVV.Core;
 
 namespace VVVV.Lib
 {
-	public interface ILifeTimeManageable
-	{ 
-		void update2(object input);
-		bool isAlive();
-	}
-	
 	public class DefaultLifeTimeManageable : ILifeTimeManageable
 	{ 
 		public static ILifeTimeManageable Default = new DefaultLifeTimeManageable();

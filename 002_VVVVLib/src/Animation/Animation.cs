@@ -175,7 +175,7 @@ namespace VVVV.Lib.Animation
             float sampleOffsetTime = (samplePos - Ft0) / timediff;
 
             //clamp
-            sampleOffsetTime = Math.Min(Math.Max(sampleOffsetTime, 0), 1);
+            sampleOffsetTime = System.Math.Min(System.Math.Max(sampleOffsetTime, 0), 1);
 
             float result = Fp0 + sampleOffsetTime * (Fp1 - Fp0);
 
@@ -204,7 +204,7 @@ namespace VVVV.Lib.Animation
             float startingPos = restart || FCurve == null? goal: Sample(FCurve, now);
 
             // Keeps the filter time above zero so the new curve ends after it starts.
-            filterTime = Math.Max(filterTime, 0.000000001f);
+            filterTime = System.Math.Max(filterTime, 0.000000001f);
 
             // Plain | makes both Changed calls run every frame, so their remembered values stay
             // current even when restart is true.

@@ -171,7 +171,7 @@ namespace VVVV.Lib.Math
         /// <param name="x">bool x</param>
         /// <returns>NOT x</returns>
         [Node]
-        public static bool Not(bool x)
+        public static bool Not(this bool x)
         {
             return !x;
         }

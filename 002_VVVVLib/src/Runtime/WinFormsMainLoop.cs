@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using VVVV.Lib.Animation;
 
 namespace VVVV.Lib.Runtime
 {
@@ -24,6 +25,7 @@ namespace VVVV.Lib.Runtime
             timer.Interval = 15;
             timer.Tick += (s, e) =>
             {
+                FrameClock.GlobalFrameClock.NextFrame();
                 updater(state);
 
                 // Exits once any window open after creation is closed. If the creator opened none,
