@@ -7,7 +7,7 @@ namespace VVVV.Lib.ResourceManagement
 	/// <summary>
 	/// Anything that owns a graphics context that resources can be created in.
 	/// </summary>
-	public interface IContext
+	public partial interface IContext
 	{
 		IGraphicsContext GraphicsContext { get; }
 	}

@@ -10,7 +10,7 @@ namespace VVVV.Lib.ResourceManagement
         event EventHandler Disposing;
     }
 
-    public interface IContext
+    public partial interface IContext
     {
         event EventHandler Disposing;
     }

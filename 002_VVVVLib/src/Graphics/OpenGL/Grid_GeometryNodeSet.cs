@@ -29,8 +29,8 @@ namespace VVVV.Lib.Graphics.OpenGL
         public GeometryProvider Grid(int resolutionX = 2, int resolutionY = 2)
         {
             // At least 2 vertices per axis, so the step divisors below are never zero.
-            resolutionX = Math.Max(resolutionX, 2);
-            resolutionY = Math.Max(resolutionY, 2);
+            resolutionX = System.Math.Max(resolutionX, 2);
+            resolutionY = System.Math.Max(resolutionY, 2);
 
             if (resolutionX != FResolutionX || resolutionY != FResolutionY)
             {

@@ -30,8 +30,8 @@ namespace VVVV.Lib.Graphics.OpenGL
         {
             // At least 2 rings avoids dividing by zero in the ring angle; segments are later cast
             // to byte, so values above 255 wrap.
-            segments = Math.Max(segments, 2);
-            rings = Math.Max(rings, 2);
+            segments = System.Math.Max(segments, 2);
+            rings = System.Math.Max(rings, 2);
 
             if (segments != FSegments || rings != FRings || radius != FRadius)
             {
@@ -85,13 +85,13 @@ namespace VVVV.Lib.Graphics.OpenGL
             // collapsed to a point.
             for (double y = 0; y < rings; y ++)
             {
-                double phi = (y / (rings - 1)) * Math.PI;
+                double phi = (y / (rings - 1)) * System.Math.PI;
                 for (double x = 0; x < segments; x ++)
                 {
                     // Theta divides by segments, so the last segment stops short of 2 pi and the
                     // seam is closed by index wrap-around instead.
-                    double theta = (x / segments) * 2d * Math.PI;
-                    var p = new vec3() { X = (float)(radius * Math.Sin(phi) * Math.Cos(theta)), Y = (float)(height * Math.Cos(phi)), Z = (float)(radius * Math.Sin(phi) * Math.Sin(theta)) };
+                    double theta = (x / segments) * 2d * System.Math.PI;
+                    var p = new vec3() { X = (float)(radius * System.Math.Sin(phi) * System.Math.Cos(theta)), Y = (float)(height * System.Math.Cos(phi)), Z = (float)(radius * System.Math.Sin(phi) * System.Math.Sin(theta)) };
                     var n = Vector3.Normalize(p);
                     // U divides by segments - 1, so the last column reaches U = 1; e.g. 18
                     // segments give a step of 1/17.
