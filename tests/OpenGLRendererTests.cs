@@ -64,4 +64,109 @@ public class OpenGLRendererTests
         Assert.True(disposing);
         Assert.True(quad.Disposed);
     }
+
+    [Fact]
+    public void Layers_draw_in_order_and_GroupSpectral_skips_null_layers()
+    {
+        var red = new FragmentShader(new FragmentShaderProvider { Code = "#version 330\nout vec4 c;\nvoid main() { c = vec4(1.0, 0.0, 0.0, 1.0); }" });
+        var whiteQuad = Draw(StaticGeometries.Quad(), depthTest: false);
+        var redQuad = Draw(StaticGeometries.Quad(), Program(fs: red), false);
+        using (var renderer = new Renderer())
+        {
+            renderer.Update(new Group().Update(whiteQuad, redQuad), Black, I, I);
+            Assert.Equal("255,0,0", Pixel(0, 0));
+            renderer.Update(new GroupSpectral().Update(new[] { redQuad, null, whiteQuad }), Black, I, I);
+            Assert.Equal(White, Pixel(0, 0));
+            Assert.Equal(None, Pixel(-0.9f, 0.9f));
+        }
+    }
+
+    [Fact]
+    public void Geometries_draw_and_are_rebuilt_only_when_their_inputs_change()
+    {
+        Assert.Same(StaticGeometries.Quad(), StaticGeometries.Quad());
+        var grid = new GridState();
+        var line = new LineState();
+        var sphere = new SphereState();
+        var g = grid.Grid(3, 3);
+        Assert.Same(g, grid.Grid(3, 3));
+        Assert.NotSame(g, grid.Grid(4, 3));
+        var across = new[] { new Vector3(-1, 0.01f, 0), new Vector3(1, 0.01f, 0) };
+        var l = line.Line(across.Reverse());
+        Assert.NotSame(l, line.Line(across));
+        Assert.Same(line.Line(across), line.Line(across.ToList()));
+        var s = sphere.Sphere(0.8f);
+        Assert.Same(s, sphere.Sphere(0.8f));
+        Assert.NotSame(s, sphere.Sphere(0.5f));
+
+        using (var renderer = new Renderer())
+        {
+            renderer.Update(Draw(grid.Grid(4, 3)), Black, I, I);
+            Assert.Equal(White, Pixel(0.45f, 0.45f));
+            Assert.Equal(None, Pixel(0.6f, 0.6f));
+            renderer.Update(Draw(sphere.Sphere(0.5f)), Black, I, I);
+            Assert.Equal(White, Pixel(0, 0.45f));
+            Assert.Equal(None, Pixel(0.45f, 0.45f));
+            renderer.Update(Draw(line.Line(across)), Black, I, I);
+            Assert.Equal(White, Pixel(0.9f, 0.01f));
+            Assert.Equal(None, Pixel(0.9f, 0.1f));
+        }
+    }
+
+    [Fact]
+    public void SomeVertexShader_draws_one_scaled_instance_per_point_moved_by_the_view()
+    {
+        Assert.Same(Program().Source, Program().Source);
+        var buffer = new BufferTextureState();
+        var points = new[] { new Vector4(-0.5f, 0, 0, 1), new Vector4(0.5f, 0, 0, 1) };
+        var texture = buffer.BufferTexture(points);
+        Assert.Same(texture, buffer.BufferTexture(points.ToList()));
+        var program = Program(new SomeVertexShaderState().SomeVertexShader(0.2f, texture));
+        using (var renderer = new Renderer())
+        {
+            renderer.Update(Draw(StaticGeometries.Quad(), program, count: 2), Black, Matrix4.CreateTranslation(0, 0.5f, 0), I);
+            Assert.Equal(White, Pixel(-0.5f, 0.55f));
+            Assert.Equal(White, Pixel(0.45f, 0.45f));
+            Assert.Equal(None, Pixel(0, 0.5f));
+            Assert.Equal(None, Pixel(0.5f, 0.35f));
+        }
+    }
+
+    [Fact]
+    public void Texture_is_loaded_from_the_image_file()
+    {
+        using (var renderer = new Renderer())
+        using (var handle = TextureNodes.Texture().GetResource(renderer))
+        {
+            handle.Resource.Activate();
+            int width;
+            GL.GetTexLevelParameter(TextureTarget.Texture2D, 0, GetTextureParameter.TextureWidth, out width);
+            var texels = new byte[4 * 4 * 4];
+            GL.GetTexImage(TextureTarget.Texture2D, 0, PixelFormat.Rgba, PixelType.UnsignedByte, texels);
+            Assert.Equal(4, width);
+            Assert.All(texels, t => Assert.Equal(255, t));
+        }
+    }
+
+    [Fact]
+    public void Changing_the_shader_code_drops_the_linked_programs_and_relinks_with_the_new_code()
+    {
+        var code = new VertexShaderProvider { Code = "#version 330\nlayout(location = 0) in vec4 p;\nvoid main() { gl_Position = p; }" };
+        var program = Program(new VertexShader(code));
+        var quad = Draw(StaticGeometries.Quad(), program);
+        using (var renderer = new Renderer())
+        {
+            renderer.Update(quad, Black, I, I);
+            Assert.Equal(White, Pixel(-0.25f, 0));
+            ShaderProgramResource linked;
+            using (var handle = program.Source.GetResource(renderer))
+                linked = handle.Resource;
+
+            code.Code = "#version 330\nlayout(location = 0) in vec4 p;\nvoid main() { gl_Position = p + vec4(0.5, 0.0, 0.0, 0.0); }";
+            Assert.Throws<InvalidOperationException>(() => linked.Handle);
+            renderer.Update(quad, Black, I, I);
+            Assert.Equal(None, Pixel(-0.25f, 0));
+            Assert.Equal(White, Pixel(0.75f, 0));
+        }
+    }
 }
