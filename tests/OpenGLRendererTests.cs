@@ -66,6 +66,20 @@ public class OpenGLRendererTests
     }
 
     [Fact]
+    public void Renderer_whose_window_was_closed_draws_no_more()
+    {
+        var renderer = new Renderer();
+        renderer.Close();
+        for (var frame = 0; frame < 100 && renderer.Exists; frame++)
+        {
+            System.Threading.Thread.Sleep(10);
+            renderer.Update(Layer.Empty, Black, I, I);
+        }
+        Assert.False(renderer.Exists);
+        renderer.Dispose();
+    }
+
+    [Fact]
     public void Layers_draw_in_order_and_GroupSpectral_skips_null_layers()
     {
         var red = new FragmentShader(new FragmentShaderProvider { Code = "#version 330\nout vec4 c;\nvoid main() { c = vec4(1.0, 0.0, 0.0, 1.0); }" });

@@ -137,7 +137,7 @@ namespace VVVV.Lib.Graphics.OpenGL
 				Clear = clear;
 				BackgroundColor = backgroundColor;
 				
-				Render(layer);
+				if (Exists) Render(layer);
 			}
 		}
 		
