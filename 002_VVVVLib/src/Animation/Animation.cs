@@ -23,7 +23,7 @@ namespace VVVV.Lib.Animation
         {
             // On the first call FirstFrame short-circuits the test, so the default(T) held in
             // LastInput is never compared.
-            var result = FirstFrame || !LastInput.Equals(input);
+            var result = FirstFrame || !Equals(LastInput, input);
             FirstFrame = false;
             LastInput = input;
             return result;
