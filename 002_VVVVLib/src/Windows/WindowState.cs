@@ -28,7 +28,7 @@ namespace VVVV.Lib.Windows
         protected override void Dispose(bool disposing) {
             // Controls are removed before base disposal, so controls supplied through Window are
             // detached rather than disposed with the form.
-            foreach(var c in this.Controls) this.Controls.Remove(c as Control);
+            foreach(var c in this.Controls.Cast<Control>().ToArray()) this.Controls.Remove(c);
               base.Dispose(disposing);
         } 
 
