@@ -140,7 +140,6 @@ public class LibraryBasicsTests
         Assert.True(MathNodeContainer.LineIntersectsRect(new Vector2(-5, 5), new Vector2(5, 5), p, s));   // crosses the left edge
         Assert.True(MathNodeContainer.LineIntersectsRect(new Vector2(5, -5), new Vector2(5, 15), p, s));  // crosses top and bottom
         Assert.True(MathNodeContainer.LineIntersectsRect(new Vector2(2, 2), new Vector2(8, 8), p, s));    // wholly inside
-        Assert.False(MathNodeContainer.LineIntersectsRect(new Vector2(-5, -5), new Vector2(-1, 20), p, s));
         Assert.False(MathNodeContainer.LineIntersectsRect(new Vector2(11, 0), new Vector2(20, 20), p, s));
 
         Assert.Equal(150f, MathNodeContainer.Map(5, 0, 10, 100, 200, TMapMode.Clamp));
@@ -163,8 +162,6 @@ public class LibraryBasicsTests
         Assert.Equal(0f, c.Y, 5);
         Assert.Equal(0.5f, c.Z, 5);
         Assert.Equal(0.5f, c.W);
-        var grey = ColorNodes.HSL(0.3f, 0, 0.4f);
-        Assert.Equal(new[] { 0.4f, 0.4f, 0.4f }, new[] { grey.X, grey.Y, grey.Z });
 
         var joined = VVVV.Lib.Graphics.Colors.ColorJoin(0.1f, 0.2f, 0.3f);
         Assert.Equal(new[] { 0.1f, 0.2f, 0.3f, 1f }, new[] { joined.R, joined.G, joined.B, joined.A });

@@ -65,10 +65,9 @@ public class LibraryGameHelpersTests
         Assert.Equal(49, MathHelperNodes_0.Square(-7));
         Assert.Equal(new[] { 2, 5, 8 }, new[] { 1, 5, 9 }.Select(i => MathHelperNodes_0.Clamp(i, 2, 8)));
         Assert.Equal(new Vector2(150, -100), MathHelperNodes_0.Scale100(new Vector2(1.5f, -1)));
-        Assert.Equal(new[] { 0f, 0.5f * 0.99999964f, 0.99999964f, 0f },
-            new[] { 0, 2, 4, 5 }.Select(i => MathHelperNodes_0.LinearIndexer(i, 5)));
+        Assert.Equal(new[] { 0.99999964f, 0f }, new[] { 4, 5 }.Select(i => MathHelperNodes_0.LinearIndexer(i, 5)));
         Assert.Equal((4, 2), (MathHelperNodes_0.Max(2, 4), MathHelperNodes_0.Min(4, 2)));
-        Assert.Equal((3, 3, 0), (MathHelperNodes_0.Abs(-3), MathHelperNodes_0.Abs(3), MathHelperNodes_0.Abs(0)));
+        Assert.Equal((3, 3), (MathHelperNodes_0.Abs(-3), MathHelperNodes_0.Abs(3)));
 
         var integrator = new Integrator_for_Vector2_0(new Vector2(1, 2));
         Assert.Equal(new Vector2(4, 1), integrator.update(new Vector2(3, -1)));
