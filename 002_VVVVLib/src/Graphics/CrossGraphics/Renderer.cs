@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using OpenTK;
 using VVVV.Core.Logging;
+using VVVV.Utils.Input;
 
 namespace VVVV.Lib.Graphics.CrossGraphics
 {

@@ -14,6 +14,13 @@ using VVVV.Utils.Input;
 namespace VVVV.Lib.Graphics.CrossGraphics
 {
     /// <summary>
+    /// A scene element that draws itself and takes the mouse and keyboard input itself.
+    /// </summary>
+    public interface ISceneElement : IRenderable, IMouseSensitive, IKeyboardSensitive
+    {
+    }
+
+    /// <summary>
     /// A scene element bundles drawing with optional mouse and keyboard handlers.
     /// </summary>
     public interface ISceneElement2
