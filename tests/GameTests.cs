@@ -169,7 +169,7 @@ public class ProgramTests
     public void G7_ClosingTheWindowEndsTheProgram()
     {
         var others = Windows();
-        using (var program = Process.Start(new ProcessStartInfo("mono", System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "VVVV.exe")) { UseShellExecute = false }))
+        using (var program = Process.Start(new ProcessStartInfo("mono", System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(ProgramTests).Assembly.Location), "VVVV.exe")) { UseShellExecute = false }))
         {
             string window = null;
             for (int i = 0; i < 100 && window == null; i++)
