@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using VVVV.Core;
+using VVVV.Lib.ResourceManagement;
 using VVVV.Utils;
 using OpenTK;
 using System.Windows.Controls;
