@@ -80,6 +80,21 @@ public class OpenGLRendererTests
     }
 
     [Fact]
+    public void Renderer_resized_before_its_first_frame_draws_that_frames_layer_at_the_new_size()
+    {
+        using (var renderer = new Renderer())
+        {
+            renderer.ProcessEvents();   // the window is shown: OpenTK handles its map event alone
+            // As a window manager does to a new window: the resize reaches the renderer while its
+            // first Update pumps the window's events.
+            System.Diagnostics.Process.Start("xdotool", "windowsize --sync " + renderer.WindowInfo.Handle + " 300 300").WaitForExit();
+            renderer.Update(Draw(StaticGeometries.Quad()), Black, I, I);
+            Assert.Equal(300, renderer.ClientSize.Width);
+            Assert.Equal(White, Pixel(0, 0));
+        }
+    }
+
+    [Fact]
     public void Layers_draw_in_order_and_GroupSpectral_skips_null_layers()
     {
         var red = new FragmentShader(new FragmentShaderProvider { Code = "#version 330\nout vec4 c;\nvoid main() { c = vec4(1.0, 0.0, 0.0, 1.0); }" });

@@ -126,16 +126,16 @@ namespace VVVV.Lib.Graphics.OpenGL
 		public void Update(Layer layer, Vector4 backgroundColor, Matrix4 view, Matrix4 projection, bool clear = true)
 		{
 			// Pumps window events before drawing so resizes and key presses are applied in the
-			// same frame.
+			// same frame. The inputs are stored first, so a resize raised there draws this frame.
 			if (this != null)
 			{
-				ProcessEvents();
-				
 				FLayer = layer;
 				ViewMatrix = view;
 				ProjectionMatrix = projection;
 				Clear = clear;
 				BackgroundColor = backgroundColor;
+				
+				ProcessEvents();
 				
 				if (Exists) Render(layer);
 			}
@@ -177,8 +177,7 @@ namespace VVVV.Lib.Graphics.OpenGL
 		}
 		
 		/// <summary>
-		/// Redraws the last layer at the new size. This needs one Render call to have happened
-		/// first.
+		/// Redraws the layer of the current or last Update at the new size.
 		/// </summary>
 		protected override void OnResize(EventArgs e)
 		{
