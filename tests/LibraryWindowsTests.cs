@@ -25,8 +25,9 @@ public class LibraryWindowsTests
         try
         {
             Assert.True(window.Visible);
-            window.Window(0, 0, new Control[] { label, other });
+            window.Window(300, 200, new Control[] { label, other });
             Application.DoEvents();
+            Assert.Equal(new Point(300, 200), window.Location);
             Assert.Equal(new Control[] { other, label }, window.Controls.Cast<Control>());
             Assert.True(label.Visible && other.Visible);
             Assert.Equal(2, changes);

@@ -35,6 +35,8 @@ namespace VVVV.Lib.Windows
         [NodeAttribute]
         public void Window(int x, int y, IEnumerable<Control> controls)
         {
+            this.Location = new Point(x,y);
+
             // Controls are compared in reverse input order, so the first input control ends up
             // last in the form's collection.
             var newControls = controls != null ? controls.Reverse() : NoControls;
