@@ -151,7 +151,7 @@ public class GameTests : IDisposable
 
 public class ProgramTests
 {
-    static string Run(string file, string arguments)
+    internal static string Run(string file, string arguments)
     {
         var info = new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true };
         using (var process = Process.Start(info))

@@ -87,7 +87,7 @@ public class OpenGLRendererTests
             renderer.ProcessEvents();   // the window is shown: OpenTK handles its map event alone
             // As a window manager does to a new window: the resize reaches the renderer while its
             // first Update pumps the window's events.
-            System.Diagnostics.Process.Start("xdotool", "windowsize --sync " + renderer.WindowInfo.Handle + " 300 300").WaitForExit();
+            ProgramTests.Run("xdotool", "windowsize --sync " + renderer.WindowInfo.Handle + " 300 300");
             renderer.Update(Draw(StaticGeometries.Quad()), Black, I, I);
             Assert.Equal(300, renderer.ClientSize.Width);
             Assert.Equal(White, Pixel(0, 0));
