@@ -74,5 +74,10 @@ namespace CrossGraphics
             graphics.Dispose();
             graphics = null;
         }
+
+        /// <summary>Drawing happens between BeginDrawing and EndDrawing only: nothing is held.</summary>
+        public void Dispose()
+        {
+        }
     }
 }

@@ -75,6 +75,11 @@ namespace SharpDX.DXGI
 
         public System.Drawing.Bitmap BackBuffer { get; private set; }
 
+        public void Dispose()
+        {
+            BackBuffer.Dispose();
+        }
+
         /// <summary>Copies the back buffer into the output window.</summary>
         public void Present(int syncInterval, PresentFlags flags)
         {
@@ -99,6 +104,11 @@ namespace SharpDX.Direct3D10
         {
             device = new Device1();
             swapChain = new DXGI.SwapChain(description);
+        }
+
+        /// <summary>The plain device holds nothing to release.</summary>
+        public void Dispose()
+        {
         }
     }
 }

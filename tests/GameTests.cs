@@ -147,6 +147,17 @@ public class GameTests : IDisposable
         Assert.NotSame(first, Game);
         Assert.NotEmpty(Game.FState_Outputs_create_Terrain_Terrain_.Cells);
     }
+
+    [Fact]
+    public void G7_ClosingTheWindowReleasesItsSwapChainAndTheLoopsLastFrameDrawsNothing()
+    {
+        Frames(1);
+        var picture = ((SharpDX.DXGI.SwapChain)typeof(Direct2DRenderer).GetField("swapChain", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Window)).BackBuffer;
+        Window.Close();
+        root.update();   // the main loop's tick that sees the window gone
+        Assert.True(Window.IsDisposed);
+        Assert.Throws<ArgumentException>(() => picture.Width);
+    }
 }
 
 public class ProgramTests

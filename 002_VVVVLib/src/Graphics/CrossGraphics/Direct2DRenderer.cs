@@ -77,7 +77,13 @@ namespace VVVV.Lib.Graphics.CrossGraphics
 
         protected override void Dispose(bool disposing)
         {
-            
+            // Releases what OnLoad created; a window that never loaded has none of it.
+            if (disposing)
+            {
+                if (graphics != null) graphics.Dispose();
+                if (swapChain != null) swapChain.Dispose();
+                if (device != null) device.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -156,6 +162,10 @@ namespace VVVV.Lib.Graphics.CrossGraphics
         [NodeAttribute(AutoEvaluate = true)]
         public void Update(IRenderable layer, IMouseSensitive mouseHandler, IKeyboardSensitive keyboardHandler, global::CrossGraphics.Color backgroundColor = null)
         {
+            // A closed window has released its swap chain, and the main loop may still call Update
+            // once before it ends.
+            if (IsDisposed) return;
+
             // Passing null for a handler stops forwarding of that kind of input.
             this.layer = layer;
             this.mouseHandler = mouseHandler;
