@@ -136,6 +136,8 @@ public class OpenGLRendererTests
             renderer.Update(Draw(sphere.Sphere(0.5f)), Black, I, I);
             Assert.Equal(White, Pixel(0, 0.45f));
             Assert.Equal(None, Pixel(0.45f, 0.45f));
+            renderer.Update(Draw(sphere.Sphere(0.5f, 128, 128)), Black, I, I);   // over 65535 indices
+            Assert.Equal(White, Pixel(0, 0.45f));
             renderer.Update(Draw(line.Line(across)), Black, I, I);
             Assert.Equal(White, Pixel(0.9f, 0.01f));
             Assert.Equal(None, Pixel(0.9f, 0.1f));
@@ -196,6 +198,20 @@ public class OpenGLRendererTests
             renderer.Update(quad, Black, I, I);
             Assert.Equal(None, Pixel(-0.25f, 0));
             Assert.Equal(White, Pixel(0.75f, 0));
+        }
+    }
+
+    [Fact]
+    public void A_shader_that_fails_to_compile_or_to_link_is_reported_with_its_log()
+    {
+        var broken = new VertexShader(new VertexShaderProvider { Code = "#version 330\nvoid main() { gl_Position = vec4(0.0) }" });
+        var mainless = new FragmentShader(new FragmentShaderProvider { Code = "#version 330\nout vec4 c;\nvoid colour() { c = vec4(1.0); }" });
+        using (var renderer = new Renderer())
+        {
+            var compile = Assert.Throws<InvalidOperationException>(() => renderer.Update(Draw(StaticGeometries.Quad(), Program(broken)), Black, I, I));
+            Assert.NotEmpty(compile.Message);
+            var link = Assert.Throws<InvalidOperationException>(() => renderer.Update(Draw(StaticGeometries.Quad(), Program(fs: mainless)), Black, I, I));
+            Assert.Contains("main", link.Message);
         }
     }
 }

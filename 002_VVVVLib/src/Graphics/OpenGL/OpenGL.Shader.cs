@@ -11,7 +11,7 @@ namespace VVVV.Lib.Graphics.OpenGL
 	{
 		/// <summary>
 		/// The shader is compiled at once, so a GL context must be current when this is
-		/// constructed.
+		/// constructed. A compile error throws InvalidOperationException with the compiler's log.
 		/// </summary>
 		public ShaderResource(Renderer renderer, string code, ShaderType type)
 		{
@@ -23,6 +23,14 @@ namespace VVVV.Lib.Graphics.OpenGL
 			GL.ShaderSource(Handle, code);
 			GL.CompileShader(Handle);
 			var infoLog = GL.GetShaderInfoLog(Handle).Trim();
+			// A shader that fails to compile is deleted and its log reported.
+			int compiled;
+			GL.GetShader(Handle, ShaderParameter.CompileStatus, out compiled);
+			if (compiled == 0)
+			{
+				GL.DeleteShader(Handle);
+				throw new InvalidOperationException(infoLog);
+			}
 		}
 		
 		public Renderer Context { get; private set; }

@@ -48,6 +48,14 @@ namespace VVVV.Lib.Graphics.OpenGL
 				GL.LinkProgram(Handle);
 				
 				var message = GL.GetProgramInfoLog(Handle).Trim();
+				// A program that fails to link is deleted and its log reported.
+				int linked;
+				GL.GetProgram(Handle, GetProgramParameterName.LinkStatus, out linked);
+				if (linked == 0)
+				{
+					GL.DeleteProgram(Handle);
+					throw new InvalidOperationException(message);
+				}
 			}
 		}
 		

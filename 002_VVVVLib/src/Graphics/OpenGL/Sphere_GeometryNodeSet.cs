@@ -114,7 +114,7 @@ namespace VVVV.Lib.Graphics.OpenGL
             // Sized for every vertex, but only (rings - 1) * segments * 6 entries are filled; the
             // rest stay 0, which draws degenerate triangles.
             ushort[] indices = new ushort[num_vertices * 6];
-            ushort i = 0;
+            int i = 0;
 
             for (byte y = 0; y < rings - 1; y++)
             {
