@@ -26,9 +26,11 @@ namespace VVVV.Lib.ResourceManagement
         public virtual void Dispose()
         {
             // Dispose all resource pools which will result in calling dispose on all IResource instances.
-            foreach (var pool in FResourcePools.Values)
+            // Each context is let go of too, so it no longer holds a reference to this provider.
+            foreach (var entry in FResourcePools)
             {
-                pool.Dispose();
+                entry.Key.Disposing -= HandleContextDisposing;
+                entry.Value.Dispose();
             }
             FResourcePools.Clear();
         }
@@ -98,8 +100,7 @@ namespace VVVV.Lib.ResourceManagement
             {
                 // The pool is disposed before its entry is removed from the dictionary.
                 pool.Dispose();
-                while (!FResourcePools.TryRemove(context, out pool))
-                { }
+                FResourcePools.TryRemove(context, out pool);
             }
         }
 
