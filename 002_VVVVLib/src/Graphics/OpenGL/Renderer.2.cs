@@ -31,8 +31,8 @@ namespace VVVV.Lib.Graphics.OpenGL
 		private Layer FLayer;
 		
 		/// <summary>
-		/// On any failure after the native window exists, the window is disposed and the exception
-		/// rethrown.
+		/// On any failure after the native window exists, the graphics context, if made, and the
+		/// window are disposed and the exception rethrown.
 		/// </summary>
 		public Renderer(int x, int y, int width, int height, GraphicsMode mode, string title, GameWindowFlags options, DisplayDevice device, int major, int minor, GraphicsContextFlags flags, IGraphicsContext sharedContext, bool visible)
 			: base(x, y, width, height, title, options, mode ?? GraphicsMode.Default, device ?? DisplayDevice.Default)
@@ -63,12 +63,13 @@ namespace VVVV.Lib.Graphics.OpenGL
 				Visible = visible;
 				FGraphicsContext.SwapBuffers();
 				
-				// The key handler goes on the first keyboard device only.
+				// The key handler goes on the first keyboard device only, if there is one.
 				var keyboard = InputDriver.Keyboard.FirstOrDefault();
-				keyboard.KeyDown += HandleKeyDown;
+				if (keyboard != null) keyboard.KeyDown += HandleKeyDown;
 			}
 			catch (Exception)
 			{
+				if (FGraphicsContext != null) FGraphicsContext.Dispose();
 				base.Dispose();
 				throw;
 			}

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Concurrent;
 
 using OpenTK.Graphics.OpenGL;
@@ -13,7 +14,7 @@ namespace VVVV.Lib.Graphics.OpenGL
 		/// <summary>
 		/// Programs are cached per pair of shader providers, so equal pairs share one provider.
 		/// </summary>
-		private static readonly ConcurrentDictionary<int, ShaderProgramProvider> FShaderProgramProviders = new ConcurrentDictionary<int, ShaderProgramProvider>();
+		private static readonly ConcurrentDictionary<Tuple<VertexShaderProvider, FragmentShaderProvider>, ShaderProgramProvider> FShaderProgramProviders = new ConcurrentDictionary<Tuple<VertexShaderProvider, FragmentShaderProvider>, ShaderProgramProvider>();
 		
 		[Node]
 		public static ShaderProgram LinkShaders(VertexShader vertexShader, FragmentShader fragmentShader)
@@ -21,8 +22,8 @@ namespace VVVV.Lib.Graphics.OpenGL
 			var vertexShaderProvider = vertexShader.Source;
 			var fragmentShaderProvider = fragmentShader.Source;
 			
-			// A hash collision between two different pairs would return the wrong cached provider.
-			var id = GetHashCode(vertexShaderProvider, fragmentShaderProvider);
+			// Keyed by the pair itself, so two different pairs never share a provider.
+			var id = Tuple.Create(vertexShaderProvider, fragmentShaderProvider);
 			ShaderProgramProvider spProvider;
 			if (!FShaderProgramProviders.TryGetValue(id, out spProvider))
 			{
@@ -36,18 +37,6 @@ namespace VVVV.Lib.Graphics.OpenGL
 			                         	vertexShader.Activate(prog);
 			                         	fragmentShader.Activate(prog);
 			                         });
-		}
-		
-		private static int GetHashCode(params object[] items)
-		{
-			// Combines hashes in order: 17*23 + h1, then *23 + h2. The overflow wraps in an
-			// unchecked context.
-			int hash = 17;
-			for (int i = 0; i < items.Length; i++)
-			{
-			    hash = hash * 23 + items[i].GetHashCode();
-			}
-			return hash;
 		}
 	}
 }

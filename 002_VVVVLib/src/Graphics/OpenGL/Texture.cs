@@ -41,7 +41,9 @@ namespace VVVV.Lib.Graphics.OpenGL
 			switch (Target)
 			{
 			case TextureTarget.Texture2D:
-				var image = new Bitmap(Bitmap.FromFile("lena.bmp"));
+				var file = Bitmap.FromFile("lena.bmp");
+				var image = new Bitmap(file);
+				file.Dispose();
 				// 32bpp ARGB in memory is BGRA byte order on little-endian, which matches the
 				// upload format.
 				var data = image.LockBits(new Rectangle(0, 0, image.Width, image.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
@@ -50,6 +52,7 @@ namespace VVVV.Lib.Graphics.OpenGL
 				              OpenTK.Graphics.OpenGL.PixelFormat.Bgra, PixelType.UnsignedByte, data.Scan0);
 				
 				image.UnlockBits(data);
+				image.Dispose();
 				
 				// Without min and mag filters set, the default min filter expects mipmaps, and
 				// none are uploaded here.
