@@ -22,7 +22,8 @@ namespace Triangulator
 		{
 			//Direction doesn't have to be a unit vector.
 			//max(A.x, B.x) multiplies factor so b is outside of triangle, so ray won't hit it by accident.
-			float factor = Math.Max(A.Position.X - origin.X, B.Position.X - origin.X) * 2;
+			// Distances, not offsets: a segment behind the origin must not turn the probe around.
+			float factor = Math.Max(Math.Abs(A.Position.X - origin.X), Math.Abs(B.Position.X - origin.X)) * 2;
 			// E.g. with origin.X 0 and endpoints at x 3 and 5, factor is 10, so the probe ends at
 			// origin + 10·direction.
 			LineSegment b = new LineSegment(new Vertex(origin, 0), new Vertex(origin + direction * factor, 0));

@@ -35,7 +35,7 @@ in vec3 in_position;
 
 void main(void)
 {
-  gl_Position = world_matrix * view_matrix * projection_matrix vec4(in_position, 1);
+  gl_Position = world_matrix * view_matrix * projection_matrix * vec4(in_position, 1);
 }";
 
 		string fragmentShaderSource = @"
@@ -54,7 +54,7 @@ void main(void)
 
 		/// <summary>
 		/// The given context must be current, because the shaders are compiled and linked on
-		/// construction.
+		/// construction. A compile or link error throws InvalidOperationException.
 		/// </summary>
 		public Effect(IGraphicsContext graphicsContext)
 		{
@@ -119,6 +119,10 @@ void main(void)
 			GL.AttachShader(shaderProgramHandle, vertexShaderHandle);
 			GL.AttachShader(shaderProgramHandle, fragmentShaderHandle);
 			GL.LinkProgram(shaderProgramHandle);
+			// A shader that fails to compile fails the link too; either is reported with the log.
+			int linked;
+			GL.GetProgram(shaderProgramHandle, GetProgramParameterName.LinkStatus, out linked);
+			if (linked == 0) throw new System.InvalidOperationException(GL.GetProgramInfoLog(shaderProgramHandle));
 			// The uniform setters rely on this program being left in use.
 			GL.UseProgram(shaderProgramHandle);
 		}

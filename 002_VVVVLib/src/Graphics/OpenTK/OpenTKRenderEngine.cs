@@ -111,7 +111,10 @@ namespace VVVV.Lib.Graphics.OpenTK
 			this.GraphicsContext = graphicsContext;
 		}
 
-		public void Dispose()
+		/// <summary>
+		/// Holds nothing itself; a resource that owns GL objects overrides this to delete them.
+		/// </summary>
+		public virtual void Dispose()
 		{
 		}
 	}

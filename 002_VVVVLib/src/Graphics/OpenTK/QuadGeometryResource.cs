@@ -52,5 +52,10 @@ namespace VVVV.Lib.Graphics.OpenTK
 
 			GL.VertexPointer(3, VertexPointerType.Float, BlittableValueType.StrideOf(Vertices), new IntPtr(0));
 		}
+
+		public override void Dispose()
+		{
+			GL.DeleteBuffers(1, ref Handle);
+		}
 	}
 }

@@ -106,7 +106,8 @@ namespace VVVV.Lib.Graphics.OpenTK
 			this.MakeCurrent();
 
 			renderengine.ClearColor = ClearColor;
-			renderengine.Render(scene);
+			// Before the first Update, the empty default scene is drawn.
+			renderengine.Render(scene ?? defaultScene);
 
 			this.Context.SwapBuffers();
 		}

@@ -38,14 +38,17 @@ namespace VVVV.Lib.Graphics.Xna
         public void Update(global::OpenTK.Vector3[] openTKPoints, int[] indices)
         {
             var Vecs = new Microsoft.Xna.Framework.Vector3[openTKPoints.Length];
-            // Relies on both Vector3 types being three packed floats; copies Length * 12 bytes.
-            System.Buffer.BlockCopy(openTKPoints, 0, Vecs, 0, openTKPoints.Length * global::OpenTK.Vector3.SizeInBytes);
+            // Copied one point at a time: a block copy takes arrays of primitives only.
+            for (int i = 0; i < openTKPoints.Length; i++)
+                Vecs[i] = new Microsoft.Xna.Framework.Vector3(openTKPoints[i].X, openTKPoints[i].Y, openTKPoints[i].Z);
             VertexCount = Vecs.Length;
             // Each triangle takes three indices. A remainder is not drawn, e.g. 7 indices give 2
             // triangles.
             PrimitiveCount = indices.Length / 3;
             PrimitiveType = PrimitiveType.TriangleList;
 
+            // The buffers of an earlier update are released before new ones replace them.
+            Dispose();
             VertexBuffer = new VertexBuffer(GraphicsDevice, VertexPositionColor.VertexDeclaration, Vecs.Length, BufferUsage.WriteOnly);
             var vertices = new VertexPositionColor[Vecs.Length];
             for (int i = 0; i < Vecs.Length; i++)

@@ -80,6 +80,8 @@ namespace VVVV.Lib.Graphics.Xna
 
         private void glControl_Resize(object sender, EventArgs e)
         {
+            // Before Initialize there is no engine to size; Initialize sizes it itself.
+            if (renderengine == null) return;
             MakeCurrent();
             UpdateContextSize();
             Invalidate();
@@ -100,7 +102,8 @@ namespace VVVV.Lib.Graphics.Xna
         protected override void Draw()
         {
             renderengine.ClearColor = new global::OpenTK.Graphics.Color4(ClearColor.R,ClearColor.G,ClearColor.B,ClearColor.A);
-            renderengine.Render(scene);
+            // Before the first Update, the empty default scene is drawn.
+            renderengine.Render(scene ?? defaultScene);
         }
         #endregion
     }

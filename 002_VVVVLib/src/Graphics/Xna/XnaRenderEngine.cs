@@ -33,8 +33,8 @@ namespace VVVV.Lib.Graphics.Xna
         }
         public static unsafe Microsoft.Xna.Framework.Color ToXnaColor(this global::OpenTK.Graphics.Color4 openTkColor4)
         {
-            var OpenTkAsXnaColor = (Microsoft.Xna.Framework.Color*)&openTkColor4;
-            return *OpenTkAsXnaColor;
+            // Xna's Color packs four bytes, so the four floats are converted, not reinterpreted.
+            return new Microsoft.Xna.Framework.Color(openTkColor4.R, openTkColor4.G, openTkColor4.B, openTkColor4.A);
         }
         #endregion
     }
