@@ -13,11 +13,11 @@ namespace VVVV.Nodes
 			var InputCount = Input.Count;
 			var InputCount_Minus1 = InputCount - 1;
 
-			// This is integer division, so it truncates. With 9 inputs and 16 outputs, 16 / 8
-			// gives 2, which becomes 3 below.
-			var Subspan_FetaureUnrounded = Output_Count / InputCount_Minus1;
+			// The true spacing, so that the last output lands on the last input. With 9 inputs and
+			// 16 outputs, 15 / 8 gives 1.875; a single output takes the first input.
+			var Subspan_FetaureUnrounded = (float)System.Math.Max(Output_Count - 1, 1) / InputCount_Minus1;
 
-			var Subspan_FeatureRounded = Subspan_FetaureUnrounded + 1;
+			var Subspan_FeatureRounded = Subspan_FetaureUnrounded;
 
 			List<float> Output = new List<float>(
 				Output_Count);
@@ -28,8 +28,7 @@ namespace VVVV.Nodes
 			for (int i = 0; i < Output_Count; i++)
 			{
 				// The index advances one input step every Subspan_FeatureRounded outputs. For
-				// example, with a step of 3, i = 15 gives 5.0, which blends Input[5] and Input[6]
-				// with weight 0.
+				// example, with a step of 1.875, i = 15 gives 8.0, the last input.
 				var T_Decimal_Unclamped = (float)i / Subspan_FeatureRounded;
 
 				var T_Decimal_Clamped = T_Decimal_Unclamped;
@@ -45,7 +44,8 @@ namespace VVVV.Nodes
 
 				float _T_Decimal_Value_A = Input[_T_Int_Int];
 
-				var _T_Int_Int_Plus1 = _T_Int_Int + 1;
+				// The last output has no input after it, so it blends the last input with itself.
+				var _T_Int_Int_Plus1 = System.Math.Min(_T_Int_Int + 1, InputCount_Minus1);
 
 				float _T_Decimal_Value_B = Input[_T_Int_Int_Plus1];
 
