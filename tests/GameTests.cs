@@ -20,6 +20,9 @@ public class GameTests : IDisposable
     ShootingWorm_0 Worm1 { get { return Game.FState_Outputs_create_ShootingWorm_ShootingWorm_; } }
     ShootingWorm_0 Worm2 { get { return Game.FState_Outputs_create_ShootingWorm___1_ShootingWorm___1_; } }
 
+    // What the window shows: the swap chain's back buffer.
+    Bitmap BackBuffer { get { return ((SharpDX.DXGI.SwapChain)typeof(Direct2DRenderer).GetField("swapChain", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Window)).BackBuffer; } }
+
     static float Aim(ShootingWorm_0 worm) { return worm.FState_Outputs_create_Worm_Worm_.FState_Outputs_create_Integrator_Integrator_.Value; }
 
     void Frames(int count) { for (int i = 0; i < count; i++) root.update(); }
@@ -51,7 +54,7 @@ public class GameTests : IDisposable
             Assert.True(body.Speed.Length < 0.001f, "the worm has come to rest");
             Assert.Contains(Game.FState_Outputs_create_Terrain_Terrain_.Cells, cell => cell.FPosition_Inlets_ == body.Position);
         }
-        var picture = ((SharpDX.DXGI.SwapChain)typeof(Direct2DRenderer).GetField("swapChain", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Window)).BackBuffer;
+        var picture = BackBuffer;
         Assert.Equal(new Size(500, 500), picture.Size);
         Assert.Equal("Quad Engine", Window.Text);
         var colours = Enumerable.Range(0, 100).SelectMany(x => Enumerable.Range(0, 100).Select(y => picture.GetPixel(x * 5 + 2, y * 5 + 2).ToArgb())).ToList();
@@ -152,7 +155,7 @@ public class GameTests : IDisposable
     public void G7_ClosingTheWindowReleasesItsSwapChainAndTheLoopsLastFrameDrawsNothing()
     {
         Frames(1);
-        var picture = ((SharpDX.DXGI.SwapChain)typeof(Direct2DRenderer).GetField("swapChain", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Window)).BackBuffer;
+        var picture = BackBuffer;
         Window.Close();
         root.update();   // the main loop's tick that sees the window gone
         Assert.True(Window.IsDisposed);
