@@ -45,7 +45,7 @@ public class GameTests : IDisposable
     public void Dispose() { Window.Dispose(); }
 
     [Fact]
-    public void G1_StartDrawsTerrainAndWormsThatLandOnIt()
+    public void StartDrawsTerrainAndWormsThatLandOnIt()
     {
         Frames(100);
         foreach (var worm in new[] { Worm1, Worm2 })
@@ -66,7 +66,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void G2_HoldingAOrDTurnsTheActiveWormsGun()
+    public void HoldingAOrDTurnsTheActiveWormsGun()
     {
         Frames(2);
         Key(Keys.A, true);
@@ -82,7 +82,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void G3_ReleasingSpaceFiresOneChargedBulletThatFallsUnderGravity()
+    public void ReleasingSpaceFiresOneChargedBulletThatFallsUnderGravity()
     {
         Frames(60);
         Shoot(20);
@@ -97,7 +97,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void G3_AFullChargeFiresByItself()
+    public void AFullChargeFiresByItself()
     {
         Frames(2);
         Key(Keys.Space, true);
@@ -111,7 +111,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void G4_ABulletHittingTheTerrainBlowsACrater()
+    public void ABulletHittingTheTerrainBlowsACrater()
     {
         Frames(60);
         var terrain = Game.FState_Outputs_create_Terrain_Terrain_;
@@ -124,7 +124,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void G5_AShotPassesTheKeysToTheOtherWorm()
+    public void AShotPassesTheKeysToTheOtherWorm()
     {
         Frames(60);
         Shoot(2);
@@ -139,7 +139,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void G6_AWormBelowTheWindowEndsTheGameAndANewOneStarts()
+    public void AWormBelowTheWindowEndsTheGameAndANewOneStarts()
     {
         Frames(2);
         var first = Game;
@@ -152,7 +152,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void G7_ClosingTheWindowReleasesItsSwapChainAndTheLoopsLastFrameDrawsNothing()
+    public void ClosingTheWindowReleasesItsSwapChainAndTheLoopsLastFrameDrawsNothing()
     {
         Frames(1);
         var picture = BackBuffer;
@@ -178,9 +178,9 @@ public class ProgramTests
 
     static string[] Windows() { return Run("xdotool", "search --name \"Quad Engine\"").Split('\n'); }
 
-    // G7: the program as a player starts it; closing its window (xdotool destroys it) ends it.
+    // The program as a player starts it; closing its window (xdotool destroys it) ends it.
     [Fact]
-    public void G7_ClosingTheWindowEndsTheProgram()
+    public void ClosingTheWindowEndsTheProgram()
     {
         var others = Windows();
         using (var program = Process.Start(new ProcessStartInfo("mono", System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(ProgramTests).Assembly.Location), "VVVV.exe")) { UseShellExecute = false }))

@@ -4,7 +4,7 @@ using System.Threading;
 using VVVV.Lib.Animation;
 using Xunit;
 
-// L5: the animation nodes; the filters run on the global frame clock, advanced once per frame
+// The animation nodes; the filters run on the global frame clock, advanced once per frame
 // the way the main loop does it.
 public class LibraryAnimationTests
 {

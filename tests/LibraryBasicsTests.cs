@@ -8,7 +8,7 @@ using VVVV.Lib.Math;
 using Xunit;
 using CgColors = VVVV.Lib.Graphics.CrossGraphics.Colors;
 
-// L1 to L4: the library's plain static nodes (basics, collections, maths, colours).
+// The library's plain static nodes (basics, collections, maths, colours).
 public class LibraryBasicsTests
 {
     class Item : IDisposable

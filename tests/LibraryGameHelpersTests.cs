@@ -4,7 +4,7 @@ using OpenTK;
 using VVVV.Nodes;
 using Xunit;
 
-// L14: the game's helper nodes that the game itself does not call.
+// The game's helper nodes that the game itself does not call.
 public class LibraryGameHelpersTests
 {
     [Fact]

@@ -14,7 +14,7 @@ using VVVV.Lib.Linq;
 using VVVV.Utils.Input;
 using Xunit;
 
-// L6 to L9 and L11: Linq and Rx nodes, input split nodes, lifetimes, file output, UI elements.
+// Linq and Rx nodes, input split nodes, lifetimes, file output, UI elements.
 public class LibraryInputTests
 {
     static readonly Size Area = new Size(40, 30);

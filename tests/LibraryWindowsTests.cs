@@ -6,7 +6,7 @@ using VVVV.Lib.LangTests;
 using VVVV.Lib.Windows;
 using Xunit;
 
-// L12 and L13: the WinForms nodes (a real form under Xvfb) and the language-test nodes.
+// The WinForms nodes (a real form under Xvfb) and the language-test nodes.
 public class LibraryWindowsTests
 {
     [Fact]
