@@ -26,14 +26,10 @@ namespace VVVV.Nodes
     		public Group_0 FState_Outputs_create_Group_Group_;
     		public Root_0()
     		{
-    			List<Game_0> ListOfGame = new List<Game_0>();
-    			this.Game = ListOfGame;
-    			InputHandler_0 State_InputHandler = new InputHandler_0();
-    			this.FState_Outputs_create_InputHandler_InputHandler_ = State_InputHandler;
-    			Direct2DRenderer Direct2DRenderer_VVVV = new Direct2DRenderer();
-    			this.FOutput_Outputs_create_Renderer_Renderer_ = Direct2DRenderer_VVVV;
-    			Group_0 State_Group = new Group_0();
-    			this.FState_Outputs_create_Group_Group_ = State_Group;
+    			this.Game = new List<Game_0>();
+    			this.FState_Outputs_create_InputHandler_InputHandler_ = new InputHandler_0();
+    			this.FOutput_Outputs_create_Renderer_Renderer_ = new Direct2DRenderer();
+    			this.FState_Outputs_create_Group_Group_ = new Group_0();
     		}
     		public void update()
     		{
@@ -41,39 +37,33 @@ namespace VVVV.Nodes
     			Direct2DRenderer Renderer = this.FOutput_Outputs_create_Renderer_Renderer_;
     			Group_0 Geometry = this.FState_Outputs_create_Group_Group_;
     			List<Game_0> Input_Game = this.Game;
-    			Func<Game_0> Game_0_Create = () => {
-    				Game_0 @for = new Game_0();
-    				return @for;
-    				};
-    			int Input_Game_Count = Input_Game.Count;
+    			Func<Game_0> Game_0_Create = () => new Game_0();
     			// The game is created only when the list is empty, so at most one game exists at a
-    			// time. The name reads the opposite way to the test: the flag is true when the
-    			// count is below 1.
-    			bool Input_Game_Count_IsGreaterOrEqual = Input_Game_Count < 1;
+    			// time.
+    			bool Input_Game_IsEmpty = Input_Game.Count < 1;
     			InputHandler_0 FState_Outputs_create_InputHandler_InputHandler_Getter0 = this.FState_Outputs_create_InputHandler_InputHandler_;
-    			IKeyboardSensitive _out;
-    			float _out_0;
+    			IKeyboardSensitive KeyboardSensitive;
+    			float Accelerate;
     			// The shared input handler has to be updated before any game reads worm control
     			// data, or the worms would act on the previous frame's keys.
-    			FState_Outputs_create_InputHandler_InputHandler_Getter0.update(out _out, out _out_0);
+    			FState_Outputs_create_InputHandler_InputHandler_Getter0.update(out KeyboardSensitive, out Accelerate);
     			Func<Game_0, Tuple<bool, IRenderable>> Game_0_Update = (Game_0 Game_0) => {
-    				bool _out_out;
-    				IRenderable _out_out_0;
-    				Game_0.update(FState_Outputs_create_InputHandler_InputHandler_Getter0, out _out_out, out _out_out_0);
-    				Tuple<bool, IRenderable> Game_0_Output = Tuple.Create(_out_out, _out_out_0);
-    				return Game_0_Output;
+    				bool Is_Game_Over;
+    				IRenderable Game_Geometry;
+    				Game_0.update(FState_Outputs_create_InputHandler_InputHandler_Getter0, out Is_Game_Over, out Game_Geometry);
+    				return Tuple.Create(Is_Game_Over, Game_Geometry);
     				};
     			List<Game_0> OutputGame;
-    			List<IRenderable> _out_1;
+    			List<IRenderable> Game_Geometries;
     			// Each game returns a bool that tells the lifetime node whether to drop it. Here
     			// that bool is Is_Game_Over, so a finished game is removed and a new one is
     			// created on the following frame.
-    			LifetimeNodes_0.LicenseToKill_for_Game_IRenderable(Input_Game, Game_0_Create, Input_Game_Count_IsGreaterOrEqual ? 1 : 0, Game_0_Update, out OutputGame, out _out_1);
-    			Geometry.update(_out_1);
-    			Color White = Colors.ColorByIndex(10);
+    			LifetimeNodes_0.LicenseToKill_for_Game_IRenderable(Input_Game, Game_0_Create, Input_Game_IsEmpty ? 1 : 0, Game_0_Update, out OutputGame, out Game_Geometries);
+    			Geometry.update(Game_Geometries);
+    			Color Background = Colors.ColorByIndex((int)System.Drawing.KnownColor.ControlText);
     			// The handler's keyboard group goes to the renderer here, and key events reach the
     			// KeyMatch nodes only through this path.
-    			Renderer.Update((IRenderable)Geometry, null, _out, White);
+    			Renderer.Update(Geometry, null, KeyboardSensitive, Background);
     			this.Game = OutputGame;
     		}
     	}
@@ -96,24 +86,15 @@ namespace VVVV.Nodes
     		public Terrain_0 FState_Outputs_create_Terrain_Terrain_;
     		public Game_0()
     		{
-    			InputHandler_0 State_InputHandler = new InputHandler_0();
-    			this.FState_Outputs_create_ = State_InputHandler;
-    			Vector2 Vector2 = new Vector2(100, 0);
+    			this.FState_Outputs_create_ = new InputHandler_0();
     			// Both worms share the same gravity. The only difference between them is their
     			// starting x (100 and 400).
-    			ShootingWorm_0 State_ShootingWorm = new ShootingWorm_0(Vector2, 0.8299995f);
-    			this.FState_Outputs_create_ShootingWorm_ShootingWorm_ = State_ShootingWorm;
-    			Vector2 Vector2_0 = new Vector2(400, 0);
-    			ShootingWorm_0 State_ShootingWorm_0 = new ShootingWorm_0(Vector2_0, 0.8299995f);
-    			this.FState_Outputs_create_ShootingWorm___1_ShootingWorm___1_ = State_ShootingWorm_0;
-    			FlipFlop_0 State_FlipFlop = new FlipFlop_0();
-    			this.FState_Outputs_create_FlipFlop45_FlipFlop45_ = State_FlipFlop;
-    			Group4_0 State_Group4 = new Group4_0();
-    			this.FState_Outputs_create_Group4_Group4_ = State_Group4;
-    			// The argument 100 is passed to Terrain as given, and its meaning is set inside
-    			// Terrain.
-    			Terrain_0 State_Terrain = new Terrain_0(100);
-    			this.FState_Outputs_create_Terrain_Terrain_ = State_Terrain;
+    			this.FState_Outputs_create_ShootingWorm_ShootingWorm_ = new ShootingWorm_0(new Vector2(100, 0), 0.8299995f);
+    			this.FState_Outputs_create_ShootingWorm___1_ShootingWorm___1_ = new ShootingWorm_0(new Vector2(400, 0), 0.8299995f);
+    			this.FState_Outputs_create_FlipFlop45_FlipFlop45_ = new FlipFlop_0();
+    			this.FState_Outputs_create_Group4_Group4_ = new Group4_0();
+    			// The terrain has 100 columns of cells.
+    			this.FState_Outputs_create_Terrain_Terrain_ = new Terrain_0(100);
     		}
     		public void update(InputHandler_0 Input_Handler, out Boolean Is_Game_Over, out IRenderable Geometry)
     		{
@@ -122,63 +103,46 @@ namespace VVVV.Nodes
     			ShootingWorm_0 State_ShootingWorm = this.FState_Outputs_create_ShootingWorm_ShootingWorm_;
     			bool Input_Turn = this.Turn;
     			InputHandler_0 Input_Handler_States = this.FState_Outputs_create_;
-    			InputHandler_0 Input_Handler____________0_____________;
-    			InputHandler_0 Input_Handler____________1_____________;
+    			InputHandler_0 Input_Handler_Worm1;
+    			InputHandler_0 Input_Handler_Worm2;
     			// Turn routes the per-game handler and the shared handler to the two worms. When
     			// Turn flips, the worms exchange which one gets live keys.
-    			LogicFunctions_0.SwitchOutput(Input_Turn, Input_Handler_States, Input_Handler, out Input_Handler____________0_____________, out Input_Handler____________1_____________);
+    			LogicFunctions_0.SwitchOutput(Input_Turn, Input_Handler_States, Input_Handler, out Input_Handler_Worm1, out Input_Handler_Worm2);
     			Terrain_0 FState_Outputs_create_Terrain_Terrain_Getter0 = this.FState_Outputs_create_Terrain_Terrain_;
     			List<TerrainCell_0> OutputCells;
-    			IRenderable Geometry_0;
+    			IRenderable Terrain_Geometry;
     			// The terrain is updated before the worms, so both worms and their bullets test
     			// against the same cell list in this frame. Craters made this frame show up in the
     			// cells on the next update.
-    			FState_Outputs_create_Terrain_Terrain_Getter0.update(out OutputCells, out Geometry_0);
-    			bool _out;
-    			Group_0 _out_0;
-    			bool _out_1;
-    			State_ShootingWorm.update(Input_Handler____________0_____________, OutputCells, out _out, out _out_0, out _out_1);
-    			FlipFlop_0 _out_2;
+    			FState_Outputs_create_Terrain_Terrain_Getter0.update(out OutputCells, out Terrain_Geometry);
+    			bool Out_Of_Range;
+    			Group_0 Worm_Geometry;
+    			bool End_of_Turn;
+    			State_ShootingWorm.update(Input_Handler_Worm1, OutputCells, out Out_Of_Range, out Worm_Geometry, out End_of_Turn);
     			// The first worm firing sets the flip-flop and the second firing resets it. The
     			// next frame's Turn follows from this, so a worm's shot passes control on.
-    			if (_out_1)
+    			if (End_of_Turn)
     			{
     				OldFlipFlop.Set();
-    				_out_2 = OldFlipFlop;
     			}
-    			else
-    			{
-    				_out_2 = OldFlipFlop;
-    			}
-    			FlipFlop_0 Input_Flip1 = OldFlipFlop;
     			ShootingWorm_0 State_ShootingWorm_0 = this.FState_Outputs_create_ShootingWorm___1_ShootingWorm___1_;
-    			bool _out_3;
-    			Group_0 _out_4;
-    			bool _out_5;
-    			State_ShootingWorm_0.update(Input_Handler____________1_____________, OutputCells, out _out_3, out _out_4, out _out_5);
-    			FlipFlop_0 _out_6;
-    			if (_out_5)
+    			bool Out_Of_Range_0;
+    			Group_0 Worm_Geometry_0;
+    			bool End_of_Turn_0;
+    			State_ShootingWorm_0.update(Input_Handler_Worm2, OutputCells, out Out_Of_Range_0, out Worm_Geometry_0, out End_of_Turn_0);
+    			if (End_of_Turn_0)
     			{
-    				Input_Flip1.Reset();
-    				_out_6 = Input_Flip1;
-    			}
-    			else
-    			{
-    				_out_6 = Input_Flip1;
+    				OldFlipFlop.Reset();
     			}
     			// The game is over as soon as either worm reports out of range.
-    			bool IsGameOver = (Boolean)(MathNodeContainer.Or(_out, _out_3));
+    			Is_Game_Over = MathNodeContainer.Or(Out_Of_Range, Out_Of_Range_0);
     			Group4_0 State_Group4 = this.FState_Outputs_create_Group4_Group4_;
     			// Draw order is terrain first, then the first worm, then the second, so the worms
     			// appear over the terrain.
-    			Group_0 Geometry_1 = (Group_0)(State_Group4.update(Geometry_0, _out_0, _out_4, null));
-    			FlipFlop_0 FState_Outputs_create_FlipFlop45_FlipFlop45_Getter0 = this.FState_Outputs_create_FlipFlop45_FlipFlop45_;
+    			Geometry = State_Group4.update(Terrain_Geometry, Worm_Geometry, Worm_Geometry_0, null);
     			// The flip-flop is read after both worms have updated, so the new Turn only takes
     			// effect on the next frame.
-    			bool _out_7 = (Boolean)(FState_Outputs_create_FlipFlop45_FlipFlop45_Getter0.getState());
-    			this.Turn = _out_7;
-    			Is_Game_Over = IsGameOver;
-    			Geometry = Geometry_1;
+    			this.Turn = OldFlipFlop.getState();
     		}
     	}
 //node definition
@@ -206,100 +170,70 @@ namespace VVVV.Nodes
     		public KeyMatch_0 FState_Outputs_create_KeyMatch___3_KeyMatch___3_;
     		public InputHandler_0()
     		{
-    			EdgeDetector State_Edge = new EdgeDetector();
-    			this.FState_Inputs_Edge_ = State_Edge;
-    			Counter_0 State_Counter = new Counter_0();
-    			this.FState_Outputs_create_ = State_Counter;
-    			KeyMatch_0 State_KeyMatch = new KeyMatch_0(65);
-    			this.FState_Outputs_create_KeyMatch_KeyMatch_ = State_KeyMatch;
-    			KeyMatch_0 State_KeyMatch_0 = new KeyMatch_0(68);
-    			this.FState_Outputs_create_KeyMatch___1_KeyMatch___1_ = State_KeyMatch_0;
-    			GroupKeyboardSensitive_0 State_GroupKeyboardSensitive = new GroupKeyboardSensitive_0();
-    			this.FState_Outputs_create_GroupKeyboardSensitive_GroupKeyboardSensitive_ = State_GroupKeyboardSensitive;
-    			KeyMatch_0 State_KeyMatch_1 = new KeyMatch_0(87);
-    			this.FState_Outputs_create_KeyMatch___2_KeyMatch___2_ = State_KeyMatch_1;
-    			KeyMatch_0 State_KeyMatch_2 = new KeyMatch_0(32);
-    			this.FState_Outputs_create_KeyMatch___3_KeyMatch___3_ = State_KeyMatch_2;
+    			this.FState_Inputs_Edge_ = new EdgeDetector();
+    			this.FState_Outputs_create_ = new Counter_0();
+    			this.FState_Outputs_create_KeyMatch_KeyMatch_ = new KeyMatch_0((int)Keys.A);
+    			this.FState_Outputs_create_KeyMatch___1_KeyMatch___1_ = new KeyMatch_0((int)Keys.D);
+    			this.FState_Outputs_create_GroupKeyboardSensitive_GroupKeyboardSensitive_ = new GroupKeyboardSensitive_0();
+    			this.FState_Outputs_create_KeyMatch___2_KeyMatch___2_ = new KeyMatch_0((int)Keys.W);
+    			this.FState_Outputs_create_KeyMatch___3_KeyMatch___3_ = new KeyMatch_0((int)Keys.Space);
     		}
     		public void update(out IKeyboardSensitive KeyboardSensitive, out Single Accelerate)
     		{
     			Counter_0 OldCounter = this.FState_Outputs_create_;
     			KeyMatch_0 FState_Outputs_create_KeyMatch___3_KeyMatch___3_Getter0 = this.FState_Outputs_create_KeyMatch___3_KeyMatch___3_;
-    			Boolean _out_out = (Boolean)(FState_Outputs_create_KeyMatch___3_KeyMatch___3_Getter0.update());
-    			//use an intermediate counter because of MultipleOutTypes
-    			Counter_0 Output_0;
-    			// The counter advances once per frame while Space (32) is held, because KeyMatch
+    			Boolean Space_Held = FState_Outputs_create_KeyMatch___3_KeyMatch___3_Getter0.update();
+    			// The counter advances once per frame while Space is held, because KeyMatch
     			// reports a held state, not a press event.
-    			if (_out_out)
+    			if (Space_Held)
     			{
     				OldCounter.Up();
-    				Output_0 = OldCounter;
     			}
-    			else
-    			{
-    				Output_0 = OldCounter;
-    			}
-    			int _out;
-    			_out = Output_0.getValue();
+    			int Frames_Held = OldCounter.getValue();
     			// The charge is capped: once Space has been held for 100 frames, the shot fires on
     			// its own and the counter restarts.
-    			Boolean _out_0 = (Boolean)(_out >= 100);
-    			EdgeDetector Edge = (EdgeDetector)(this.FState_Inputs_Edge_);
-    			Boolean _out_1;
-    			Boolean _out_2;
+    			Boolean Full_Charge = Frames_Held >= 100;
+    			EdgeDetector Edge = this.FState_Inputs_Edge_;
+    			Boolean Space_Pressed;
+    			Boolean Space_Released;
     			// The second output of the edge detector is taken as the release of Space, so a
     			// shot fires either on release or on reaching the cap. Swapping the two outputs
     			// would fire the shot on press instead.
-    			Edge.Edge(_out_out, out _out_1, out _out_2);
+    			Edge.Edge(Space_Held, out Space_Pressed, out Space_Released);
     			// This flag is both the shot trigger and the counter reset. The power for this
-    			// frame was already read into _out at line 219, so the reset does not zero the
+    			// frame was already read into Frames_Held above, so the reset does not zero the
     			// shot that is firing.
-    			Boolean _out_3 = (Boolean)(MathNodeContainer.Or(_out_0, _out_2));
-    			//use an intermediate counter because of MultipleOutTypes
-    			Counter_0 Output_0_0;
-    			if (_out_3)
+    			Boolean Shoot = MathNodeContainer.Or(Full_Charge, Space_Released);
+    			if (Shoot)
     			{
-    				Output_0.Reset();
-    				Output_0_0 = Output_0;
-    			}
-    			else
-    			{
-    				Output_0_0 = Output_0;
+    				OldCounter.Reset();
     			}
     			GroupKeyboardSensitive_0 FState_Outputs_create_GroupKeyboardSensitive_GroupKeyboardSensitive_Getter0 = this.FState_Outputs_create_GroupKeyboardSensitive_GroupKeyboardSensitive_;
     			KeyMatch_0 FState_Outputs_create_KeyMatch_KeyMatch_Getter0 = this.FState_Outputs_create_KeyMatch_KeyMatch_;
-    			Boolean _out_out_0 = (Boolean)(FState_Outputs_create_KeyMatch_KeyMatch_Getter0.update());
+    			Boolean A_Held = FState_Outputs_create_KeyMatch_KeyMatch_Getter0.update();
     			KeyMatch_0 FState_Outputs_create_KeyMatch___1_KeyMatch___1_Getter0 = this.FState_Outputs_create_KeyMatch___1_KeyMatch___1_;
-    			Boolean _out_out_1 = (Boolean)(FState_Outputs_create_KeyMatch___1_KeyMatch___1_Getter0.update());
+    			Boolean D_Held = FState_Outputs_create_KeyMatch___1_KeyMatch___1_Getter0.update();
     			KeyMatch_0 FState_Outputs_create_KeyMatch___2_KeyMatch___2_Getter0 = this.FState_Outputs_create_KeyMatch___2_KeyMatch___2_;
-    			Boolean _out_out_2 = (Boolean)(FState_Outputs_create_KeyMatch___2_KeyMatch___2_Getter0.update());
-    			IEnumerable<IKeyboardSensitive> _out_out_3;
+    			Boolean W_Held = FState_Outputs_create_KeyMatch___2_KeyMatch___2_Getter0.update();
     			// Every KeyMatch has to be in this group, because the group is the only sensitive
     			// returned to the renderer. A key left out would never see its down or up events,
     			// and its flag would never change.
-    			_out_out_3 = (CollectionNodes.Cons<IKeyboardSensitive>(FState_Outputs_create_KeyMatch_KeyMatch_Getter0, FState_Outputs_create_KeyMatch___1_KeyMatch___1_Getter0, FState_Outputs_create_KeyMatch___2_KeyMatch___2_Getter0, FState_Outputs_create_KeyMatch___3_KeyMatch___3_Getter0));
-    			List<IKeyboardSensitive> _out_out_4 = Enumerable.ToList<IKeyboardSensitive>(_out_out_3);
-    			FState_Outputs_create_GroupKeyboardSensitive_GroupKeyboardSensitive_Getter0.update(_out_out_4);
-    			// Holding W (87) yields a fixed Accelerate value of 9.63. It goes out to the
+    			IEnumerable<IKeyboardSensitive> KeyMatches = CollectionNodes.Cons<IKeyboardSensitive>(FState_Outputs_create_KeyMatch_KeyMatch_Getter0, FState_Outputs_create_KeyMatch___1_KeyMatch___1_Getter0, FState_Outputs_create_KeyMatch___2_KeyMatch___2_Getter0, FState_Outputs_create_KeyMatch___3_KeyMatch___3_Getter0);
+    			FState_Outputs_create_GroupKeyboardSensitive_GroupKeyboardSensitive_Getter0.update(Enumerable.ToList<IKeyboardSensitive>(KeyMatches));
+    			// Holding W yields a fixed Accelerate value of 9.63. It goes out to the
     			// caller only and takes no part in the steer, power or shoot data.
-    			Single _out_1_0 = (Single)(_out_out_2 ? 9.63f : 0.0f);
-    			int _out_2_0;
-    			int InterpolationValue = 0;
-    			_out_2_0 = InterpolationValue - (_out_out_1 ? 1 : 0);
-    			Single _out_3_0 = (Single)((_out_out_0 ? 1 : 0) + _out_2_0);
-    			// Steer is +0.01 per frame while A (65) is held and -0.01 while D (68) is held,
+    			Accelerate = W_Held ? 9.63f : 0.0f;
+    			Single Steer_Direction = (A_Held ? 1 : 0) - (D_Held ? 1 : 0);
+    			// Steer is +0.01 per frame while A is held and -0.01 while D is held,
     			// and it is zero when both or neither are held. The odd float factor is kept as it
     			// stands.
-    			Single _out_10_0 = (Single)(_out_3_0 * 0.010000123f);
-    			this.FOutput_Outputs______2_ = _out_10_0;
-    			this.FOutput_Outputs_Or_ = _out_3;
+    			this.FOutput_Outputs______2_ = Steer_Direction * 0.010000123f;
+    			this.FOutput_Outputs_Or_ = Shoot;
     			// Shot power grows with the number of frames Space has been held, computed before
     			// the reset above. For example, 40 frames give about 20, and the maximum of 99
     			// frames gives about 49.5.
-    			Single _out_12 = (Single)(0.49999994f * _out);
-    			this.FOutput_Outputs______1_ = _out_12;
+    			this.FOutput_Outputs______1_ = 0.49999994f * Frames_Held;
     			KeyboardSensitive = FState_Outputs_create_GroupKeyboardSensitive_GroupKeyboardSensitive_Getter0;
-    			Accelerate = _out_1_0;
     		}
     		public void OnKeyPress()
     		{
@@ -313,12 +247,9 @@ namespace VVVV.Nodes
     		public void getWormControlData(out Single Steer, out Single Shoot_Power, out Boolean Shoot)
     		{
     			//get output or state
-    			Single Output_Outputs______2 = (Single)(this.FOutput_Outputs______2_);
-    			Single Output_Outputs______1 = (Single)(this.FOutput_Outputs______1_);
-    			Boolean Output_Outputs_Or = (Boolean)(this.FOutput_Outputs_Or_);
-    			Steer = Output_Outputs______2;
-    			Shoot_Power = Output_Outputs______1;
-    			Shoot = Output_Outputs_Or;
+    			Steer = this.FOutput_Outputs______2_;
+    			Shoot_Power = this.FOutput_Outputs______1_;
+    			Shoot = this.FOutput_Outputs_Or_;
     		}
     	}
 //node definition
@@ -338,15 +269,13 @@ namespace VVVV.Nodes
     			Int32 Input_Value = this.Value;
     			// There is no bounds check, so the counter relies on callers resetting it.
     			// InputHandler does this at 100.
-    			int Value_0 = Input_Value + 1;
-    			this.Value = Value_0;
+    			this.Value = Input_Value + 1;
     		}
     		public void Down()
     		{
     			//get output or state
     			Int32 Input_Value = this.Value;
-    			int Value_0 = Input_Value - 1;
-    			this.Value = Value_0;
+    			this.Value = Input_Value - 1;
     		}
     		public void Reset()
     		{
@@ -370,15 +299,13 @@ namespace VVVV.Nodes
     		public KeyMatch_0(Int32 Key_Code)
     		{
     			this.FKey_Code_Inlets_ = Key_Code;
-    			FlipFlop_0 State_FlipFlop = new FlipFlop_0();
-    			this.FState_Outputs_create_FlipFlop_FlipFlop_ = State_FlipFlop;
+    			this.FState_Outputs_create_FlipFlop_FlipFlop_ = new FlipFlop_0();
     		}
     		public bool update()
     		{
     			//get output or state
     			FlipFlop_0 FState_Outputs_create_FlipFlop_FlipFlop_Getter0 = this.FState_Outputs_create_FlipFlop_FlipFlop_;
-    			Boolean _out_out = (Boolean)(FState_Outputs_create_FlipFlop_FlipFlop_Getter0.getState());
-    			return _out_out;
+    			return FState_Outputs_create_FlipFlop_FlipFlop_Getter0.getState();
     		}
     		public virtual void OnKeyPress(VVVV.Utils.Input.KeyPressNotification Key_Press)
     		{
@@ -387,42 +314,28 @@ namespace VVVV.Nodes
     		{
     			//get output or state
     			FlipFlop_0 OldFlipFlop = this.FState_Outputs_create_FlipFlop_FlipFlop_;
-    			Keys _out;
-    			VVVV.Lib.Input.KeyboardNodes.Split((VVVV.Utils.Input.KeyCodeNotification)Key_Down, out _out);
+    			Keys Key;
+    			VVVV.Lib.Input.KeyboardNodes.Split(Key_Down, out Key);
     			Int32 Input_Key_Code = this.FKey_Code_Inlets_;
     			// Only the key code set in the constructor affects this flip-flop. Other keys pass
     			// through without changing anything.
-    			Boolean _out_1 = (Boolean)((int)_out == Input_Key_Code);
-    			FlipFlop_0 _out_2;
-    			if (_out_1)
+    			if ((int)Key == Input_Key_Code)
     			{
     				OldFlipFlop.Set();
-    				_out_2 = OldFlipFlop;
-    			}
-    			else
-    			{
-    				_out_2 = OldFlipFlop;
     			}
     		}
     		public virtual void OnKeyUp(VVVV.Utils.Input.KeyUpNotification Key_Up)
     		{
     			//get output or state
     			FlipFlop_0 OldFlipFlop = this.FState_Outputs_create_FlipFlop_FlipFlop_;
-    			Keys _out;
-    			VVVV.Lib.Input.KeyboardNodes.Split((VVVV.Utils.Input.KeyCodeNotification)Key_Up, out _out);
+    			Keys Key;
+    			VVVV.Lib.Input.KeyboardNodes.Split(Key_Up, out Key);
     			Int32 Input_Key_Code = this.FKey_Code_Inlets_;
-    			Boolean _out_1 = (Boolean)((int)_out == Input_Key_Code);
-    			FlipFlop_0 _out_2;
-    			if (_out_1)
+    			if ((int)Key == Input_Key_Code)
     			{
     				// On key up the flag is cleared, so update() reports true exactly while the
     				// key is down.
     				OldFlipFlop.Reset();
-    				_out_2 = OldFlipFlop;
-    			}
-    			else
-    			{
-    				_out_2 = OldFlipFlop;
     			}
     		}
     	}
@@ -433,15 +346,13 @@ namespace VVVV.Nodes
     		public Merge_0 FState_Outputs_create_Merge_Merge_;
     		public FlipFlop_0()
     		{
-    			Merge_0 State_Merge = new Merge_0();
-    			this.FState_Outputs_create_Merge_Merge_ = State_Merge;
+    			this.FState_Outputs_create_Merge_Merge_ = new Merge_0();
     		}
     		public Boolean getState()
     		{
     			//get output or state
     			Merge_0 FState_Outputs_create_Merge_Merge_Getter0 = this.FState_Outputs_create_Merge_Merge_;
-    			Boolean _out = (Boolean)(FState_Outputs_create_Merge_Merge_Getter0.update());
-    			return _out;
+    			return FState_Outputs_create_Merge_Merge_Getter0.update();
     		}
     		public void Set()
     		{
@@ -500,10 +411,8 @@ namespace VVVV.Nodes
     		{
     			//split inlets
     			this.FKeyboardSensitives_Inlets_ = KeyboardSensitives;
-    			//call node
-    			Int32 _out = KeyboardSensitives.Count;
     			//assign results to outlets
-    			this.FOutput_Outputs_Length_ = _out;
+    			this.FOutput_Outputs_Length_ = KeyboardSensitives.Count;
     		}
     		public virtual void OnKeyPress(VVVV.Utils.Input.KeyPressNotification Key_Press)
     		{
@@ -556,15 +465,11 @@ namespace VVVV.Nodes
     		public Group_0 FState_Outputs_create_Group_Group_;
     		public ShootingWorm_0(Vector2 Position, Single Gravity)
     		{
-    			List<Bullet_0> ListOfBullet = new List<Bullet_0>();
-    			this.Bullet = ListOfBullet;
+    			this.Bullet = new List<Bullet_0>();
     			this.FGravity_Inlets_ = Gravity;
-    			Group4_0 State_Group4 = new Group4_0();
-    			this.FState_Outputs_create_Group2_Group2_ = State_Group4;
-    			Worm_0 State_Worm = new Worm_0(Position, Gravity);
-    			this.FState_Outputs_create_Worm_Worm_ = State_Worm;
-    			Group_0 State_Group = new Group_0();
-    			this.FState_Outputs_create_Group_Group_ = State_Group;
+    			this.FState_Outputs_create_Group2_Group2_ = new Group4_0();
+    			this.FState_Outputs_create_Worm_Worm_ = new Worm_0(Position, Gravity);
+    			this.FState_Outputs_create_Group_Group_ = new Group_0();
     		}
     		public void update(InputHandler_0 Input_Handler, IEnumerable<TerrainCell_0> Cells, out Boolean Out_Of_Range, out Group_0 Geometry, out Boolean End_of_Turn)
     		{
@@ -572,13 +477,12 @@ namespace VVVV.Nodes
     			Vector2 Bullet_Speed;
     			//get output or state
     			Worm_0 FState_Outputs_create_Worm_Worm_Getter0 = this.FState_Outputs_create_Worm_Worm_;
-    			Single _out;
-    			Single _out_0;
-    			Boolean _out_1;
-    			Input_Handler.getWormControlData(out _out, out _out_0, out _out_1);
-    			Group_0 _out_2;
-    			Boolean _out_3;
-    			FState_Outputs_create_Worm_Worm_Getter0.update(_out, _out_0, Cells, out Gun_Position, out _out_2, out Bullet_Speed, out _out_3);
+    			Single Steer;
+    			Single Shoot_Power;
+    			Boolean Shoot;
+    			Input_Handler.getWormControlData(out Steer, out Shoot_Power, out Shoot);
+    			Group_0 Worm_Geometry;
+    			FState_Outputs_create_Worm_Worm_Getter0.update(Steer, Shoot_Power, Cells, out Gun_Position, out Worm_Geometry, out Bullet_Speed, out Out_Of_Range);
     			Group4_0 State_Group4 = this.FState_Outputs_create_Group2_Group2_;
     			Group_0 State_Group = this.FState_Outputs_create_Group_Group_;
     			List<Bullet_0> Input_Bullet = this.Bullet;
@@ -586,33 +490,29 @@ namespace VVVV.Nodes
     			Func<Bullet_0> Bullet_0_Create = () => {
     				// These values are captured by the closure, which is why they are assigned
     				// before the lifetime node calls this.
-    				Bullet_0 @for = new Bullet_0(Gun_Position, Bullet_Speed, FGravity_Inlets_Getter0);
-    				return @for;
+    				return new Bullet_0(Gun_Position, Bullet_Speed, FGravity_Inlets_Getter0);
     				};
     			Func<Bullet_0, Tuple<bool, IRenderable>> Bullet_0_Update = (Bullet_0 Bullet_0) => {
-    				bool _out_out;
-    				IRenderable _out_out_0;
+    				bool Has_Detonated;
+    				IRenderable Bullet_Geometry;
     				// A bullet reports true when it has detonated, and the lifetime node then
     				// drops it from the list.
-    				Bullet_0.update(Cells, out _out_out, out _out_out_0);
-    				Tuple<bool, IRenderable> Bullet_0_Output = Tuple.Create(_out_out, _out_out_0);
-    				return Bullet_0_Output;
+    				Bullet_0.update(Cells, out Has_Detonated, out Bullet_Geometry);
+    				return Tuple.Create(Has_Detonated, Bullet_Geometry);
     				};
     			List<Bullet_0> OutputBullet;
-    			List<IRenderable> _out_4;
+    			List<IRenderable> Bullet_Geometries;
     			// A new bullet is spawned on each frame that the shot flag is set. It starts from
     			// the gun position and speed computed this frame, which is why the create lambda
     			// captures those values after the worm update.
-    			LifetimeNodes_0.LicenseToKill(Input_Bullet, Bullet_0_Create, _out_1 ? 1 : 0, Bullet_0_Update, out OutputBullet, out _out_4);
-    			State_Group.update(_out_4);
+    			LifetimeNodes_0.LicenseToKill(Input_Bullet, Bullet_0_Create, Shoot ? 1 : 0, Bullet_0_Update, out OutputBullet, out Bullet_Geometries);
+    			State_Group.update(Bullet_Geometries);
     			// The worm geometry is drawn beneath its bullets.
-    			Group_0 Geometry_0 = (Group_0)(State_Group4.update(_out_2, State_Group, null, null));
+    			Geometry = State_Group4.update(Worm_Geometry, State_Group, null, null);
     			this.Bullet = OutputBullet;
-    			Out_Of_Range = _out_3;
-    			Geometry = Geometry_0;
     			// The end of the turn is the same signal as firing, so the turn changes on the
     			// very frame the shot leaves the worm.
-    			End_of_Turn = _out_1;
+    			End_of_Turn = Shoot;
     		}
     		public void updateInputData()
     		{
@@ -635,83 +535,66 @@ namespace VVVV.Nodes
     		{
     			this.FInitial_Position_Inlets_ = Initial_Position;
     			this.FGravity_Inlets_ = Gravity;
-    			Integrator_0 State_Integrator = new Integrator_0(Initial_Position);
-    			this.FState_Outputs_create_Integrator_Integrator_ = State_Integrator;
-    			Integrator_0 State_Integrator_0 = new Integrator_0(Speed);
-    			this.FState_Outputs_create_Integrator___1_Integrator___1_ = State_Integrator_0;
-    			Rect_0 State_Rect = new Rect_0();
-    			this.FState_Outputs_create_Rect_Rect_ = State_Rect;
+    			this.FState_Outputs_create_Integrator_Integrator_ = new Integrator_0(Initial_Position);
+    			this.FState_Outputs_create_Integrator___1_Integrator___1_ = new Integrator_0(Speed);
+    			this.FState_Outputs_create_Rect_Rect_ = new Rect_0();
     		}
     		public void update(IEnumerable<TerrainCell_0> Cells, out Boolean Has_Detonated, out IRenderable Geometry)
     		{
     			Integrator_0 State_Integrator = this.FState_Outputs_create_Integrator_Integrator_;
     			Integrator_0 State_Integrator_0 = this.FState_Outputs_create_Integrator___1_Integrator___1_;
     			Single Gravity = this.FGravity_Inlets_;
-    			Single y = Gravity;
-    			Vector2 Vector2_0 = new Vector2(0, y);
     			// Velocity is updated first and position second, using the new velocity:
     			// semi-implicit Euler with a step of one frame. With gravity 0.83, a bullet
     			// starting at rest has velocity y 0.83 and moves 0.83 in the first frame, then
     			// 1.66 in the next.
-    			Vector2 Value_Integrator = State_Integrator_0.update(Vector2_0);
-    			Vector2 Value_Integrator_0 = State_Integrator.update(Value_Integrator);
-    			Vector2 Value_0 = (Vector2)(Value_Integrator_0);
+    			Vector2 Velocity = State_Integrator_0.update(new Vector2(0, Gravity));
+    			Vector2 Position = State_Integrator.update(Velocity);
     			Func<TerrainCell_0, bool> IsWithinCell = (TerrainCell_0 Source) => {
-    				Vector2 _out_2;
-    				Vector2 _out_3;
-    				Source.getBounds(out _out_2, out _out_3);
-    				Boolean _out_out_2 = (Boolean)(HelperNodes_0.isWithin(Value_0, _out_2, _out_3));
-    				return _out_out_2;
+    				Vector2 Cell_Position;
+    				Vector2 Cell_Size;
+    				Source.getBounds(out Cell_Position, out Cell_Size);
+    				return HelperNodes_0.isWithin(Position, Cell_Position, Cell_Size);
     				};
     			// The bullet counts as having hit the terrain if its position falls inside the
     			// bounds of any cell.
-    			Boolean _out = (Boolean)(Cells.Any(IsWithinCell));
-    			IEnumerable<TerrainCell_0> _out_0_0;
+    			Boolean Has_Hit = Cells.Any(IsWithinCell);
+    			IEnumerable<TerrainCell_0> Crater_Candidates;
     			// Only a hit lets the crater step see the cells. Otherwise the list is empty and
     			// no cell is marked.
-    			if (_out)
+    			if (Has_Hit)
     			{
-    				_out_0_0 = Cells;
+    				Crater_Candidates = Cells;
     			}
     			else
     			{
-    				IEnumerable<TerrainCell_0> Else0 = Enumerable.Empty<TerrainCell_0>();
-    				_out_0_0 = Else0;
+    				Crater_Candidates = Enumerable.Empty<TerrainCell_0>();
     			}
-    			Func<TerrainCell_0, int, bool> IsWithinCell_0 = (TerrainCell_0 Source_0, int Index) => {
-    				Vector2 _out_4;
-    				Vector2 _out_5;
-    				Source_0.getBounds(out _out_4, out _out_5);
+    			Func<TerrainCell_0, int, bool> IsWithinCrater = (TerrainCell_0 Source_0, int Index) => {
+    				Vector2 Cell_Position;
+    				Vector2 Cell_Size;
+    				Source_0.getBounds(out Cell_Position, out Cell_Size);
     				// A cell is marked hit when its first bounds point lies within radius 50 of
     				// the bullet position. The test checks that one point only, not the whole
     				// cell.
-    				Boolean _out_out_3 = (Boolean)(HelperNodes_0.isWithinCircle(_out_4, Value_0, 50));
-    				return _out_out_3;
+    				return HelperNodes_0.isWithinCircle(Cell_Position, Position, 50);
     				};
     			Action<TerrainCell_0> Set = (TerrainCell_0 Source_1) => {
     				Source_1.setIsHit();
-    				return;
     				};
-    			((IEnumerable<TerrainCell_0>)(Enumerable.Where<TerrainCell_0>(_out_0_0, IsWithinCell_0))).ForEach<TerrainCell_0>(Set);
+    			Enumerable.Where<TerrainCell_0>(Crater_Candidates, IsWithinCrater).ForEach<TerrainCell_0>(Set);
     			Vector2 FInitial_Position_Inlets_Getter0 = this.FInitial_Position_Inlets_;
-    			Vector2 InterpolationValue = FInitial_Position_Inlets_Getter0 - Value_0;
-    			Single InterpolationValue_0 = InterpolationValue.LengthFast;
+    			Single Distance = (FInitial_Position_Inlets_Getter0 - Position).LengthFast;
     			// A bullet that has travelled more than 1876 units in a straight line from its
     			// spawn point also counts as detonated, so shots that miss are eventually removed.
-    			Boolean _out_0 = (Boolean)(InterpolationValue_0 > 1876);
-    			Boolean _out_1 = (Boolean)(MathNodeContainer.Or(_out_0, _out));
+    			Has_Detonated = MathNodeContainer.Or(Distance > 1876, Has_Hit);
     			Rect_0 State_Rect = this.FState_Outputs_create_Rect_Rect_;
-    			Color Color = Colors.ColorByIndex(6);
-    			Rect_0 State_Rect_0 = State_Rect;
-    			Vector2 Value = (Vector2)(Value_0);
-    			// The bullet is drawn as a square about 3 by 3, centred or anchored by the Rect
-    			// node at the current position.
+    			Color Color = Colors.ColorByIndex((int)System.Drawing.KnownColor.ControlDark);
+    			// The bullet is drawn as a square about 3 by 3, centred on the current position.
     			Vector2 Size = new Vector2(2.999998f, 2.999998f);
-    			Color Color_0 = Color;
-    			Color OutlineColor = default(Color);
-    			Boolean AntiAlias = default(Boolean);
-    			State_Rect_0.update(Value, Size, Color_0, OutlineColor, AntiAlias);
-    			Has_Detonated = _out_1;
+    			Color Border_Color = default(Color);
+    			Boolean Border = default(Boolean);
+    			State_Rect.update(Position, Size, Color, Border_Color, Border);
     			Geometry = State_Rect;
     		}
     		public void getGeometry()
@@ -739,10 +622,9 @@ namespace VVVV.Nodes
     			Vector2 Input_Value = this.Value;
     			// The offset is added before the value is returned, so the first update already
     			// returns the initial value plus one step.
-    			Vector2 InterpolationValue = Input_Value + Offset;
-    			Vector2 _out = (Vector2)(InterpolationValue);
-    			this.Value = _out;
-    			return _out;
+    			Vector2 New_Value = Input_Value + Offset;
+    			this.Value = New_Value;
+    			return New_Value;
     		}
     		public void reset(Vector2 Reset_Value)
     		{
@@ -762,10 +644,9 @@ namespace VVVV.Nodes
     		{
     			//get output or state
     			Single Input_Value = this.Value;
-    			Single InterpolationValue = Input_Value + Offset;
-    			Single _out = (Single)(InterpolationValue);
-    			this.Value = _out;
-    			return _out;
+    			Single New_Value = Input_Value + Offset;
+    			this.Value = New_Value;
+    			return New_Value;
     		}
     		public void reset(Single Reset_Value)
     		{
