@@ -29,18 +29,16 @@ namespace VVVV.Nodes
 		public Group4_0()
 		{
 			//GENTYPE REGION BEGIN: InitConstructor
-			Group_0 __create__Group__ = new Group_0();
-			FState_Outputs_create_Group_Group_ = __create__Group__;//GENTYPE REGION END: InitConstructor
+			FState_Outputs_create_Group_Group_ = new Group_0();//GENTYPE REGION END: InitConstructor
 			       
 		}
 		
 		public Group_0 update(IRenderable Renderable1, IRenderable Renderable2, IRenderable Renderable3, IRenderable Renderable4)
 		{
 			Group_0 __result__ = FState_Outputs_create_Group_Group_;
-			// All four slots are always added, even when an argument is null.
+			// Cons leaves null arguments out, so the group holds up to four items.
 			IEnumerable<IRenderable> __Renderables__ = CollectionNodes.Cons<IRenderable>(Renderable1, Renderable2, Renderable3, Renderable4);
-			List<IRenderable> __overflowRenderables__ = __Renderables__.ToList<IRenderable>();
-			  __result__.update(__overflowRenderables__);
+			  __result__.update(__Renderables__.ToList<IRenderable>());
 			
 			     return __result__;
 			
@@ -78,15 +76,14 @@ namespace VVVV.Nodes
 		    public virtual void Render(IGraphics Graphics, Vector2 Client_Size)
         {
         	//local variables
-        	List<IRenderable> __DomainDerivedInput0__ = FRenderables_Inlets_;
-        	int __count__ = __DomainDerivedInput0__.Count;
-			List<IRenderable> __DomainDerivedInput2__ = FRenderables_Inlets_;
+        	List<IRenderable> __renderables__ = FRenderables_Inlets_;
+        	int __count__ = __renderables__.Count;
 				  
 			for(int __index__ = 0; __index__ < __count__; __index__++)
 			{
-				IRenderable __RenderableIterator_3__ = __DomainDerivedInput2__[__index__];
+				IRenderable __renderable__ = __renderables__[__index__];
 				//Render
-				__RenderableIterator_3__.Render(Graphics, Client_Size);
+				__renderable__.Render(Graphics, Client_Size);
 			}
 			
 			       

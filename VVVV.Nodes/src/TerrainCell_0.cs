@@ -38,10 +38,9 @@ namespace VVVV.Nodes
 			
 			
 			//GENTYPE REGION BEGIN: InitConstructor
-			Rect_0 __create__ = new Rect_0();
 			// A single Rect is created here and reused by every getGeometry call, so callers share
 			// one instance.
-			FState_Outputs_create_ = __create__;//GENTYPE REGION END: InitConstructor
+			FState_Outputs_create_ = new Rect_0();//GENTYPE REGION END: InitConstructor
 			       
 		}
 		
@@ -51,14 +50,10 @@ namespace VVVV.Nodes
 		
 		public void getBounds(out Vector2 Position, out Vector2 Size)
 		{
-			    //local variables
-			Vector2 __DomainDerivedInput0__ = FPosition_Inlets_;
-			Vector2 __DomainDerivedInput1__ = FSize_Inlets_;
-			
-			   Position = __DomainDerivedInput0__;
+			   Position = FPosition_Inlets_;
 			
 
-			   Size = __DomainDerivedInput1__;
+			   Size = FSize_Inlets_;
 			
 		}
 		
@@ -71,31 +66,22 @@ namespace VVVV.Nodes
 		
 		public bool getIsHit()
 		{
-			    //local variables
-			bool __DomainDerivedInput0__ = IsHit;
-			    //outlets
-			bool outputResult = default(bool);
-			    outputResult = __DomainDerivedInput0__;
-			    
-			     return outputResult;
+			     return IsHit;
 			
 		}
 		
 		public Rect_0 getGeometry()
 		{
 			    //local variables
-			Rect_0 __DomainDerivedInput0__ = FState_Outputs_create_;
-			Vector2 __DomainDerivedInput1__ = FPosition_Inlets_;
-			Vector2 __DomainDerivedInput2__ = FSize_Inlets_;
-			// Terrain is always filled with palette colour 6 and drawn without a border.
-			Color __DomainDerivedInput3__ = Colors.ColorByIndex(6);
+			Rect_0 __result__ = FState_Outputs_create_;
+			// Terrain is always filled with ControlDark and drawn without a border.
+			Color __color__ = Colors.ColorByIndex((int)System.Drawing.KnownColor.ControlDark);
 			
 			
-			Rect_0 __result__ = __DomainDerivedInput0__;
 			// set excess parameters to default value
 			Color __Color__ = default(Color);
 			bool __Border__ = default(bool);
-			__result__.update(__DomainDerivedInput1__, __DomainDerivedInput2__, __DomainDerivedInput3__, __Color__, __Border__);
+			__result__.update(FPosition_Inlets_, FSize_Inlets_, __color__, __Color__, __Border__);
 			
 			     return __result__;
 			
