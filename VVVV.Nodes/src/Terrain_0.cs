@@ -17,7 +17,7 @@ namespace VVVV.Nodes
 		public Group_0 FState_Outputs_create_Group_Group_;
 
 		public Terrain_0(
-			int CoumnCount)
+			int ColumnCount)
 		{
 			var rnd = new RandomGenerator();
 
@@ -31,18 +31,16 @@ namespace VVVV.Nodes
 				WaveValues.Add(rv);
 			}
 
-			var _WaveValues = WaveValues.ToList();
-
 			var NewWaveValues = ValueListOperations_0.ResampleLinear(
-				_WaveValues,
-				CoumnCount
+				WaveValues,
+				ColumnCount
 			);
 
 			List<IEnumerable<TerrainCell_0>> CellSets = new List<IEnumerable<TerrainCell_0>>(
-				CoumnCount
+				ColumnCount
 			);
 
-			for (int i = 0; i < CoumnCount; i++)
+			for (int i = 0; i < ColumnCount; i++)
 			{
 				var W = NewWaveValues[i];
 				// A value of 0.5 gives 28.5, and rounding turns that into the column's cell count.

@@ -15,51 +15,45 @@ namespace VVVV.Nodes
 
 			// The true spacing, so that the last output lands on the last input. With 9 inputs and
 			// 16 outputs, 15 / 8 gives 1.875; a single output takes the first input.
-			var Subspan_FetaureUnrounded = (float)System.Math.Max(Output_Count - 1, 1) / InputCount_Minus1;
-
-			var Subspan_FeatureRounded = Subspan_FetaureUnrounded;
+			var Subspan = (float)System.Math.Max(Output_Count - 1, 1) / InputCount_Minus1;
 
 			List<float> Output = new List<float>(
 				Output_Count);
 
-			int _T_Int_Int = 0;
-			float _T_Decimal_Int = 0;
+			int _T_Int = 0;
+			float _T_Fraction = 0;
 
 			for (int i = 0; i < Output_Count; i++)
 			{
-				// The index advances one input step every Subspan_FeatureRounded outputs. For
-				// example, with a step of 1.875, i = 15 gives 8.0, the last input.
-				var T_Decimal_Unclamped = (float)i / Subspan_FeatureRounded;
-
-				var T_Decimal_Clamped = T_Decimal_Unclamped;
+				// The index advances one input step every Subspan outputs. For example, with a
+				// step of 1.875, i = 15 gives 8.0, the last input.
+				var T_Decimal = (float)i / Subspan;
 
 				// T = 3.2
 
 				MathNodeContainer.Frac(
-				                       T_Decimal_Clamped,
-				                       out _T_Int_Int,
-				                       out _T_Decimal_Int);
+				                       T_Decimal,
+				                       out _T_Int,
+				                       out _T_Fraction);
 
-				// _T_Int_Int = 3, _T_Decimal_Int = 0.2
+				// _T_Int = 3, _T_Fraction = 0.2
 
-				float _T_Decimal_Value_A = Input[_T_Int_Int];
+				float _T_Decimal_Value_A = Input[_T_Int];
 
 				// The last output has no input after it, so it blends the last input with itself.
-				var _T_Int_Int_Plus1 = System.Math.Min(_T_Int_Int + 1, InputCount_Minus1);
+				var _T_Int_Plus1 = System.Math.Min(_T_Int + 1, InputCount_Minus1);
 
-				float _T_Decimal_Value_B = Input[_T_Int_Int_Plus1];
+				float _T_Decimal_Value_B = Input[_T_Int_Plus1];
 
 				float LerpValue = MathNodeContainer.Lerp(
 				                                         _T_Decimal_Value_A,
 				                                         _T_Decimal_Value_B,
-				                                         _T_Decimal_Int);
+				                                         _T_Fraction);
 
 				Output.Add(LerpValue);
 			}
 
-			var Output_ToList = Output.ToList();
-
-			return Output_ToList;
+			return Output;
 		}
 	}
 }
