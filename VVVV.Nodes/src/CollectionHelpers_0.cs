@@ -12,18 +12,18 @@ namespace VVVV.Nodes {
 
 	    /// <summary>
 	    /// Appends Create_Count new items to Items and updates every item in place, then splits
-	    /// them by Predicate: items where it is false go to Live, Selector maps Live to ArteFacts,
+	    /// them by Predicate: items where it is false go to Live, Selector maps Live to Artefacts,
 	    /// and items where it is true go to Zombies.
 	    /// </summary>
 	    public static void LiveAndLetDie(
 	    	List<int> Items,
         	Func<int> Creator, // Constructor 
-        	Action<int> Updator,
+        	Action<int> Updater,
        		Func<int,int> Selector,
        		Func<int,bool> Predicate, // Collide Condition
         	int Create_Count,
         	out List<int> Live, 
-        	out List<int> ArteFacts,
+        	out List<int> Artefacts,
         	out IEnumerable<int> Zombies) {
 
         	var NewItems = new List<int>(Create_Count);
@@ -34,7 +34,7 @@ namespace VVVV.Nodes {
 
         	// New items join before the update, so they are updated in this same call.
         	Items.AddRange(NewItems);
-        	Items.ForEach(Updator);
+        	Items.ForEach(Updater);
 
         	// exist in new buffer
         	var Output = 
@@ -76,8 +76,7 @@ namespace VVVV.Nodes {
                     int outint;
                     bool outbool;
 					Source_2.Split2(out outint, out outbool);
-            		var Output_4 = outbool.Not();
-					return Output_4;
+					return outbool.Not();
                 })
  				.Select((Source_3) => {
                     int outint;
@@ -89,7 +88,7 @@ namespace VVVV.Nodes {
             Zombies = Output_6;
 
             Live = Output_3;
-            ArteFacts = LiveSelected;
+            Artefacts = LiveSelected;
 
         } 
 
@@ -101,7 +100,7 @@ namespace VVVV.Nodes {
         	List<int> Input,
         	int Item) {
 
-        	var Zombie = Input.Remove(Item); // we get rid of it 
+        	Input.Remove(Item); // we get rid of it 
         	Input.Insert(0, Item); // we insert it in front
 
         	return Input;
@@ -149,7 +148,7 @@ namespace VVVV.Nodes {
         	List<int> Zombies,
         	int Create_Count,
         	Func<int> Creator,
-        	Action<int> Updator,
+        	Action<int> Updater,
         	Func<int,bool> Predicate,
         	out List<int> Live,
         	out List<int> Dead) {
@@ -162,13 +161,11 @@ namespace VVVV.Nodes {
         		Items.Add(j);
         	}
 
-        	Items.ForEach(Updator);
+        	Items.ForEach(Updater);
 
-        	// Revers For Loop
+        	// Reverse For Loop
         	var count = Items.Count;
 			var newindex = count - 1;
-
-			var Items_Zombies = Items;
 
 			Zombies.Clear();
 
@@ -177,14 +174,14 @@ namespace VVVV.Nodes {
 			for (var i = 0; i < count; i++) {
 
                 var w = newindex - i;
-                var Output_3 = Items[w];
-                var Output_4 = Output_3.Apply1in1out(Predicate);
+                var Item = Items[w];
+                var IsZombie = Item.Apply1in1out(Predicate);
 
-                Basics.IfTrue(Output_4, () => {
+                Basics.IfTrue(IsZombie, () => {
                     // Remove drops the first equal value, so with duplicate values a different
                     // copy than the one at w may be removed.
-                    var zombie = Items_Zombies.Remove(Output_3);
-                    Zombies.Add(Output_3);
+                    Items.Remove(Item);
+                    Zombies.Add(Item);
                 });
             }
 
@@ -192,7 +189,7 @@ namespace VVVV.Nodes {
 
             // Items were collected back to front; reversing restores their original order.
             Zombies.Reverse();
-            Live = Items_Zombies;
+            Live = Items;
             Dead = Zombies;
 
         }

@@ -23,7 +23,7 @@ namespace VVVV.Nodes
 			Func<int> Creator,
 			Func<int, int> Updater,
 			Func<int, bool> Resetter,
-			out int w,
+			out int Result,
 			out bool Reset)
 		{
 			{
@@ -70,7 +70,7 @@ namespace VVVV.Nodes
 
 			// 6. Final adjustments of output
 
-			w = Object;
+			Result = Object;
 			Reset = Resetter_Result;
 		}
 
@@ -83,7 +83,7 @@ namespace VVVV.Nodes
 			Func<int> Creator,
 			Func<int, int> Updater,
 			Func<int, bool> Resetter,
-			out int w,
+			out int Result,
 			out bool Reset)
 		{
 			if (Basics.IsAssigned<int>(Object))
@@ -131,14 +131,14 @@ namespace VVVV.Nodes
 
 			// 6. Final adjustments of output
 
-			w = Object;
+			Result = Object;
 		}
 
 		/// <summary>
 		/// Spawns Create_Count new bullets, updates every bullet once, and keeps only those whose
-		/// Updater did not report done. Artefacts line up index for index with w. A done bullet's
-		/// artefact is dropped along with it. With an empty list and zero count, both outputs are
-		/// empty.
+		/// Updater did not report done. Artefacts line up index for index with Live. A done
+		/// bullet's artefact is dropped along with it. With an empty list and zero count, both
+		/// outputs are empty.
 		/// </summary>
 		public static void LicenseToKill(
 			List<Bullet_0> Items,
@@ -146,7 +146,7 @@ namespace VVVV.Nodes
 			int Create_Count,
 			Func<Bullet_0, Tuple<bool, IRenderable>> Updater,
 
-			out List<Bullet_0> w,
+			out List<Bullet_0> Live,
 			out List<IRenderable> Artefacts)
 		{
 			// Create and spawn objects
@@ -199,7 +199,7 @@ namespace VVVV.Nodes
 			var Items_New = from Source in Items_Updated_Filtered2
 			                select Source.Item1;
 
-			w = Items_New.ToList();
+			Live = Items_New.ToList();
 
 			var Artefacts_Selected = from Source in Items_Updated_Filtered2
 			                         select Source.Item3;
@@ -216,7 +216,7 @@ namespace VVVV.Nodes
 			int Create_Count,
 			Func<Game_0, Tuple<bool, IRenderable>> Updater,
 
-			out List<Game_0> w,
+			out List<Game_0> Live,
 			out List<IRenderable> Artefacts)
 		{
 			// Create and spawn objects
@@ -265,7 +265,7 @@ namespace VVVV.Nodes
 			var Items_New = from Source in Items_Updated_Filtered2
 			                select Source.Item1;
 
-			w = Items_New.ToList();
+			Live = Items_New.ToList();
 
 			var Artefacts_Selected = from Source in Items_Updated_Filtered2
 			                         select Source.Item3;
