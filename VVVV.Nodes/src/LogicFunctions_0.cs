@@ -16,24 +16,17 @@ namespace VVVV.Nodes {
         	out InputHandler_0 True,
         	out InputHandler_0 False) {
 
-            InputHandler_0 True_Output, False_Output;
-            True_Output = default(InputHandler_0);
-            False_Output = default(InputHandler_0);
-
             if (Condition) {
-                True_Output = Input;
+                True = Input;
             } else {
-                True_Output = Default;
+                True = Default;
             }
 
             if (Condition) {
-                False_Output = Default;
+                False = Default;
             } else {
-                False_Output = Input;
+                False = Input;
             }
-
-            True = True_Output;
-            False = False_Output;
         }
         
     }

@@ -24,45 +24,35 @@ namespace VVVV.Nodes
 			float __Sin_for_Real__ = MathNodeContainer.Sin(__MultiplyReal1__);
 			float __Cos_for_Real__ = MathNodeContainer.Cos(__MultiplyReal1__);
 			Vector2 __Join__ = new Vector2(__Sin_for_Real__, __Cos_for_Real__);
-			 Vector2 __vControl2d_1__ = __Join__;
-			  Vector2 __OpMultVector2__ = __vControl2d_1__ * Length;
-			  return __OpMultVector2__;
+			  return __Join__ * Length;
 			
 		}
 		
 		public static int Square(int Input)
 		{
 			 // This can overflow without any error for magnitudes above 46340.
-			 int __sqr_0__ = Input * Input;
-			  return __sqr_0__;
+			  return Input * Input;
 			
 		}
 		
 		public static int Clamp(int Input, int Min, int Max)
 		{
-			//GENTYPE REGION BEGIN: InitOutlet
-			int outputResult;//GENTYPE REGION END: InitOutlet
-			
 			// Clamp assumes Min <= Max; when Min > Max, Min wins for low inputs and Max for the
 			// rest.
-			bool __isIntLTE__ = Input < Min;
-			int __clampResult__;
+			bool __isBelowMin__ = Input < Min;
 			//switch/case
 			int __minSwitch__;
-			__minSwitch__ = default(int);
 
-			if(__isIntLTE__)
+			if(__isBelowMin__)
 			{
 				__minSwitch__ = Min;
 			} else
 			{
-				bool __isLargerOrEqual__ = Input > Max;
-				int __maxResult__;
+				bool __isAboveMax__ = Input > Max;
 				//switch/case
 				int __maxSwitch__;
-				__maxSwitch__ = default(int);
 
-				if(__isLargerOrEqual__)
+				if(__isAboveMax__)
 				{
 					__maxSwitch__ = Max;
 				} else
@@ -70,24 +60,16 @@ namespace VVVV.Nodes
 					__maxSwitch__ = Input;
 				}
 				
-				__maxResult__ = __maxSwitch__;
-				__minSwitch__ = __maxResult__;
+				__minSwitch__ = __maxSwitch__;
 			}
 			
-			__clampResult__ = __minSwitch__;
-			 outputResult = __clampResult__;
-			  return outputResult;
+			  return __minSwitch__;
 			
 		}
 		
 		public static Vector2 Scale100(Vector2 Vec)
 		{
-			//GENTYPE REGION BEGIN: InitOutlet
-			Vector2 outputResult;//GENTYPE REGION END: InitOutlet
-			
-			 Vector2 __Multiply2__ = Vec * 100f;
-			  outputResult = __Multiply2__;
-			  return outputResult;
+			  return Vec * 100f;
 			
 		}
 		
@@ -107,15 +89,11 @@ namespace VVVV.Nodes
 		
 		public static int Max(int Input_1, int Input_2)
 		{
-			//GENTYPE REGION BEGIN: InitOutlet
-			int outputResult;//GENTYPE REGION END: InitOutlet
-			
 			 bool __isIntLarger__ = Input_1 > Input_2;
 			 
 			
 			//switch/case
 			int __maxSwitch__;
-			__maxSwitch__ = default(int);
 
 			if(__isIntLarger__)
 			{
@@ -125,22 +103,17 @@ namespace VVVV.Nodes
 				__maxSwitch__ = Input_2;
 			}
 			
-			 outputResult = __maxSwitch__;
-			  return outputResult;
+			  return __maxSwitch__;
 			
 		}
 		
 		public static int Min(int Input_1, int Input_2)
 		{
-			//GENTYPE REGION BEGIN: InitOutlet
-			int outputResult;//GENTYPE REGION END: InitOutlet
-			
 			 bool __isIntSmaller__ = Input_1 < Input_2;
 			 
 			
 			//switch/case
 			int __minSwitch__;
-			__minSwitch__ = default(int);
 
 			if(__isIntSmaller__)
 			{
@@ -150,27 +123,17 @@ namespace VVVV.Nodes
 				__minSwitch__ = Input_2;
 			}
 			
-			 outputResult = __minSwitch__;
-			  return outputResult;
+			  return __minSwitch__;
 			
 		}
 		
 		public static int Abs(int Input)
 		{
-			//local variables
-			int outputResult;
-			
-			
-			//inlets
-			int __input__ = Input;
-			
-			
-			 bool __isIntLarger_1__ = __input__ > 0;
+			 bool __isIntLarger_1__ = Input > 0;
 			  
 			
 			//switch/case
 			int __absSwitch__;
-			__absSwitch__ = default(int);
 
 			if(__isIntLarger_1__)
 			{
@@ -178,12 +141,10 @@ namespace VVVV.Nodes
 			} else
 			{
 				// For int.MinValue the negation overflows and returns int.MinValue unchanged.
-				int __SubtractInt__ = 0 - Input;
-				__absSwitch__ = __SubtractInt__;
+				__absSwitch__ = 0 - Input;
 			}
 			
-			outputResult = __absSwitch__;
-			 return outputResult;
+			 return __absSwitch__;
 			
 		}
 	}
