@@ -111,7 +111,7 @@ namespace VVVV.Lib.Animation
         public void Edge(bool input, out bool upEdge, out bool downEdge)
         {
             // State starts false, so a true first input counts as a rising edge.
-            upEdge = State ? false : input;
+            upEdge = !State && input;
             downEdge = State && !input;
             State = input;
         }

@@ -47,7 +47,7 @@ namespace VVVV.Lib.Math
         [Node]
         public static float ToReal(this int input)
         {
-            return (float)input;
+            return input;
         }
         #endregion
 
@@ -108,7 +108,7 @@ namespace VVVV.Lib.Math
         public static int Inc(int a)
         {
             // In an unchecked context int.MaxValue wraps to int.MinValue.
-            return a = a + 1;
+            return a + 1;
         }
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace VVVV.Lib.Math
         [Node]
         public static int Dec(int a)
         {
-            return a = a - 1;
+            return a - 1;
         }
         #endregion
 
@@ -149,7 +149,7 @@ namespace VVVV.Lib.Math
         [Node]
         public static bool Or(bool a, bool b)
         {
-            return a ? true : b;
+            return a || b;
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace VVVV.Lib.Math
         [Node]
         public static bool And(bool a, bool b)
         {
-            return a ? b : false;
+            return a && b;
         }
 
 
