@@ -128,18 +128,15 @@ namespace VVVV.Lib.Graphics.OpenGL
 		{
 			// Pumps window events before drawing so resizes and key presses are applied in the
 			// same frame. The inputs are stored first, so a resize raised there draws this frame.
-			if (this != null)
-			{
-				FLayer = layer;
-				ViewMatrix = view;
-				ProjectionMatrix = projection;
-				Clear = clear;
-				BackgroundColor = backgroundColor;
-				
-				ProcessEvents();
-				
-				if (Exists) Render(layer);
-			}
+			FLayer = layer;
+			ViewMatrix = view;
+			ProjectionMatrix = projection;
+			Clear = clear;
+			BackgroundColor = backgroundColor;
+			
+			ProcessEvents();
+			
+			if (Exists) Render(layer);
 		}
 		
 		private void Render(Layer layer)
