@@ -2,11 +2,10 @@ using System;
 
 namespace VVVV.Lib.Math
 {
-    // type name: TMapMode
+    /// <summary>
+    /// Modes for handling values outside the target range.
+    /// </summary>
     public enum TMapMode {
-        /// <summary>
-        /// Modes for handling values outside the target range.
-        /// </summary>
         Float,
         Clamp,
         Wrap,

@@ -30,8 +30,6 @@ namespace VVVV.Lib.Graphics.CrossGraphics
         IKeyboardSensitive GetKeyboardHandler();
     }
 
-    // name: IUIElement
-    
     public interface IUIElement
     {
         bool HitTest(Vector2 point);

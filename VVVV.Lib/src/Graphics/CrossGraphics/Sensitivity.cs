@@ -9,7 +9,6 @@ using VVVV.Utils.Input;
 
 namespace VVVV.Lib.Graphics.CrossGraphics
 {
-    // name: IMouseSensitive
     public interface IMouseSensitive
     {
         /// <summary>
@@ -21,7 +20,6 @@ namespace VVVV.Lib.Graphics.CrossGraphics
         void OnMouseWheel(MouseWheelNotification mouseWheel);
     }
     
-    // name: IKeyboardSensitive
     public interface IKeyboardSensitive
     {
         /// <summary>
