@@ -6,7 +6,7 @@ namespace VVVV.Lib.ResourceManagement
     /// <summary>
     /// Represents a handle to a used resource. As soon as it is disposed the resource is put back to its pool.
     /// </summary>
-    /// <typeparam name="TResource">Base class of IDispoable type</typeparam>
+    /// <typeparam name="TResource">Base class of IDisposable type</typeparam>
     public class ResourcePoolHandle<TResource> : IDisposable where TResource : IDisposable
     {
         private readonly TResource FResource;
@@ -39,7 +39,7 @@ namespace VVVV.Lib.ResourceManagement
     /// 
     /// Uses a stack to keep track of available resources.
     /// </summary>
-    /// <typeparam name="TResource">Base class of IDispoable type</typeparam>
+    /// <typeparam name="TResource">Base class of IDisposable type</typeparam>
     /// <remarks>
     /// Use Resources to obtain an enumerable of all resources created by this pool.
     /// </remarks>
@@ -146,7 +146,7 @@ namespace VVVV.Lib.ResourceManagement
         }
 
         /// <summary>
-        /// Enumerates all Resources in the current NameDiosePool without returning them to the NDPool.
+        /// Enumerates all Resources in this pool without taking them out of it.
         /// </summary>
         public IEnumerable<TResource> Resources
         {

@@ -71,7 +71,7 @@ namespace VVVV.Lib.ResourceManagement
 
         /// <summary>
         /// Completely disposes all resources for all contexts in a 
-        /// thread thread-safe way.
+        /// thread-safe way.
         /// </summary>
         protected void CleanUpAll()
         {
@@ -90,7 +90,7 @@ namespace VVVV.Lib.ResourceManagement
 
         /// <summary>
         /// Completely disposes all resources for the given
-        /// and the corresponding resource pool in a thread thread-safe way.
+        /// and the corresponding resource pool in a thread-safe way.
         /// </summary>
         /// <param name="context"></param>
         private void CleanUp(TContext context)

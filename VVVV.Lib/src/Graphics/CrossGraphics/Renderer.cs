@@ -159,7 +159,7 @@ namespace VVVV.Lib.Graphics.CrossGraphics
                 // RenderSize is 0 by 0 until WPF has laid out the canvas, so early frames fill and
                 // render with a zero size.
                 System.Windows.Size renderSize = canvas.RenderSize;
-                graphicsSize = new Vector2((float)renderSize.Width, (float)canvas.RenderSize.Height);
+                graphicsSize = new Vector2((float)renderSize.Width, (float)renderSize.Height);
 				graphics.BeginEntity(this);
 				graphics.SetColor(backgroundColor);
 				// The background covers the whole canvas before the scene draws over it.
@@ -323,7 +323,7 @@ namespace VVVV.Lib.Graphics.CrossGraphics
 
                 Vector2 graphicsSize;
                 System.Windows.Size renderSize = canvas.RenderSize;
-                graphicsSize = new Vector2((float)renderSize.Width, (float)canvas.RenderSize.Height);
+                graphicsSize = new Vector2((float)renderSize.Width, (float)renderSize.Height);
 				graphics.BeginEntity(this);
 				graphics.SetColor(backgroundColor);
 				graphics.FillRect(0, 0, graphicsSize.X, graphicsSize.Y);

@@ -84,11 +84,11 @@ namespace VVVV.Lib.Graphics.OpenTK
 		/// <summary>
 		/// Rounds down to an even number, e.g. 801 becomes 800 and 800 stays 800.
 		/// </summary>
-		private static Func<int, int> ci = x => (x % 2 == 0) ? x : x - 1;
+		private static Func<int, int> ensureEven = x => (x % 2 == 0) ? x : x - 1;
 		private void UpdateContextSize()
 		{
-			renderengine.Context.Width = ci(this.ClientSize.Width);
-			renderengine.Context.Height = ci(this.ClientSize.Height);
+			renderengine.Context.Width = ensureEven(this.ClientSize.Width);
+			renderengine.Context.Height = ensureEven(this.ClientSize.Height);
 		}
 
 		private void glControl_Resize(object sender, EventArgs e)
