@@ -5,12 +5,6 @@
 using System;
 using System.Windows.Forms;
 
-namespace SharpDX
-{
-    /// <summary>Named by a using alias only.</summary>
-    public struct Color { }
-}
-
 namespace SharpDX.Windows
 {
     public class RenderForm : Form

@@ -10,7 +10,6 @@ using SharpDX;
 using SharpDX.Windows;
 using SharpDX.Direct3D10;
 using SharpDX.DXGI;
-using Color = SharpDX.Color;
 using Device = SharpDX.Direct3D10.Device1;
 
 // VVVV
