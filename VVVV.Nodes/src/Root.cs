@@ -230,8 +230,8 @@ namespace VVVV.Nodes
     			this.FOutput_Outputs______2_ = Steer_Direction * 0.010000123f;
     			this.FOutput_Outputs_Or_ = Shoot;
     			// Shot power grows with the number of frames Space has been held, computed before
-    			// the reset above. For example, 40 frames give about 20, and the maximum of 99
-    			// frames gives about 49.5.
+    			// the reset above. For example, 40 frames give about 20, and a full charge of 100
+    			// frames gives about 50.
     			this.FOutput_Outputs______1_ = 0.49999994f * Frames_Held;
     			KeyboardSensitive = FState_Outputs_create_GroupKeyboardSensitive_GroupKeyboardSensitive_Getter0;
     		}
