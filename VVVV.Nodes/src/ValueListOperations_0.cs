@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using VVVV.Lib.Math;
 
 namespace VVVV.Nodes
